@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Level : StoppingPoint
+{
+	// Use this for initialization
+	void Start ()
+	{
+		bIsLevel = true;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+}
