@@ -1,0 +1,30 @@
+// The host's scenes: what each scene index holds, built in code the way Unity would load it
+// (GAME.md's scene table). The stand-in engine calls Build for each Application.LoadLevel.
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void Build(int iIndex)
+	{
+		if (iIndex == 0) Boot();
+	}
+
+	// 0: the persistent managers; LevelStatsManager starts before GameManager, which reads it
+	static void Boot()
+	{
+		Script<LevelStatsManager>(Make("LevelStatsManager", null, 0, 0, 0, false));
+		Script<GameManager>(Make("GameManager", null, 0, 0, 0, false));
+
+		// each sound is an object of its own, named after the field without "as"
+		GameObject gSounds = Make("Sounds", "soundsGO", 0, 0, 0, false);
+		Sounds sounds = gSounds.AddComponent<Sounds>();
+		foreach (FieldInfo f in typeof(Sounds).GetFields(BindingFlags.Public | BindingFlags.Instance))
+			if (f.FieldType == typeof(AudioSource))
+				f.SetValue(sounds, Child(gSounds, f.Name.Substring(2), null, 0, 0, 0, false).AddComponent<AudioSource>());
+
+		Script<Particles>(Make("Particles", "Particles", 0, 0, 0, false));
+		Script<FrontEndMusic>(Make("FrontEndMusic", null, 0, 0, 0, false));
+		Script<LevelSelectMusic>(Make("LevelSelectMusic", null, 0, 0, 0, false));
+	}
+}
