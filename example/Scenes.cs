@@ -8,6 +8,9 @@ public static partial class Scenes
 	public static void Build(int iIndex)
 	{
 		if (iIndex == 0) Boot();
+		else if (iIndex == 1) Map();
+		else if ((iIndex >= 2 && iIndex <= 4) || iIndex == 12) FrontEnd(iIndex);
+		else Level(iIndex);
 	}
 
 	// 0: the persistent managers; LevelStatsManager starts before GameManager, which reads it
