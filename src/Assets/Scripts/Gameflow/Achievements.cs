@@ -330,6 +330,7 @@ public class Achievements : MonoBehaviour {
 
         }
 
+        bCanMoveLeft = bCanMoveRight = bCanMoveUp = bCanMoveDown = false;
         if (!(transform.position.x != gAchievementIcon[1].transform.position.x &&
             transform.position.x != gAchievementIcon[2].transform.position.x &&
             transform.position.x != gAchievementIcon[3].transform.position.x &&
