@@ -87,7 +87,7 @@ public class YourScore : MonoBehaviour {
 	}
 
 	public float NormalizeYourTime(int iLevelIndex, float fScore) {
-		return ((fScore - LevelStatsManager.TimeModeStats[iLevelIndex, 0])/medalScale.fScaleLength);
+		return ((fScore - LevelStatsManager.TimeModeStats[iLevelIndex, 0])/60f/medalScale.fScaleLength);
 	}
 	
 	public int iBestBalls(int iLevelIndex) {
@@ -120,7 +120,7 @@ public class YourScore : MonoBehaviour {
 			else if (fBestTime(iLevelIndex) < fBronzeTime(iLevelIndex) && fBestTime(iLevelIndex) > fGoldTime(iLevelIndex)) {
 				fNormYourStats = NormalizeYourTime(iLevelIndex, fBestTime(iLevelIndex));
 				gChipHead.transform.position = new Vector3(gChipHead.transform.position.x,
-				                                          gTopScalePos.transform.position.y - fNormYourStats/fNormScaleLength,
+				                                          gTopScalePos.transform.position.y - fNormYourStats*fNormScaleLength,
 				                                          gChipHead.transform.position.z);
 			}
 			// Show that made gold time
