@@ -32,6 +32,7 @@ public class MapTests
 		LevelSelect chip = Enter(50);
 		Assert.Equal(0, chip.iCurrentStoppingPoint);
 		Assert.Equal(-7f, chip.transform.position.x, 1);
+		Assert.False(Shows("EndScreen"));
 
 		// level 1 is locked until level 0 is complete; L marks it
 		Play.Type("tap D", "frames 40");
@@ -95,7 +96,7 @@ public class MapTests
 		Play.Type("tap W", "frames 40", "tap D", "frames 40");
 		Assert.Equal(4, chip.iCurrentStoppingPoint);
 		Assert.Equal(3f, chip.transform.position.x, 1);
-		Play.Type("tap L", "frames 1", "tap W", "frames 40");
+		Play.Type("tap L", "frames 1", "axis Vertical 1", "frames 40", "axis Vertical 0");
 		Assert.Equal(9, chip.iCurrentStoppingPoint);
 		// L on a stop that is no level does nothing
 		Play.Type("tap L", "frames 1");
@@ -113,6 +114,7 @@ public class MapTests
 		LevelSelect chip = Enter(1);
 		Assert.Equal(1, chip.iCurrentStoppingPoint);
 		Assert.Equal(new Vector3(-5, -1, -1), chip.transform.position);
+		Assert.Contains("sound LevelSelectMusic", Engine.Log);
 		Assert.True(Shows("EndScreen"));
 		Assert.True(Shows("NewModeSign"));
 		Assert.Equal("LevelSelect.mLevelNumber1", Material("NewModeLevelNumber"));
