@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's physics: axis-aligned boxes only (BoxCollider: position plus
 // center, size times scale). Bodies move by their velocity, overlapping pairs get the trigger or
-// collision messages, solid overlaps are pushed apart along the shorter of x and y, and raycasts
-// find the nearest box. No rotation, friction or bounce.
+// collision messages, solid overlaps are pushed apart along the shorter of x and y (the lighter body
+// gives way and bounces as the larger bounciness of the pair says), and raycasts find the nearest
+// box. No rotation or friction.
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +12,7 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		public bool enabled = true;
+		public PhysicMaterial material;
 
 		internal virtual bool GetBox(out Vector3 min, out Vector3 max) { min = max = Vector3.zero; return false; }
 
@@ -42,6 +44,12 @@ namespace UnityEngine
 			max = c + half;
 			return true;
 		}
+	}
+
+	// how much of the speed into a surface comes back out (0 none, 1 all)
+	public class PhysicMaterial : Object
+	{
+		public float bounciness;
 	}
 
 	public class Rigidbody : Component
@@ -170,19 +178,25 @@ namespace UnityEngine
 					if (Overlap(a, b)) now.Add((a, b));
 				}
 
+			// the solid pairs are settled as the step found them, as Unity resolves a contact before
+			// its messages (a block a ball switches off still sends the ball back)
+			var solid = new List<(Collider, Collider)>();
+			foreach (var pair in now)
+				if (!pair.Item1.isTrigger && !pair.Item2.isTrigger) solid.Add(pair);
+
 			foreach (var pair in now)
 				Send(pair.Item1, pair.Item2, contacts.Contains(pair) ? "Stay" : "Enter");
 			foreach (var pair in contacts)
 				if (!now.Contains(pair)) Send(pair.Item1, pair.Item2, "Exit");
 			contacts = now;
 
-			foreach (var pair in now)
+			foreach (var pair in solid)
 			{
 				Collider a = pair.Item1, b = pair.Item2;
-				if (a.isTrigger || b.isTrigger || !a.Live || !b.Live) continue;
 				Rigidbody ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
-				if (ra != null && !ra.isKinematic) PushOut(ra, a, b);
-				else if (rbb != null && !rbb.isKinematic) PushOut(rbb, b, a);
+				bool bMovesA = ra != null && !ra.isKinematic, bMovesB = rbb != null && !rbb.isKinematic;
+				if (bMovesA && (!bMovesB || ra.mass <= rbb.mass)) PushOut(ra, a, b);
+				else if (bMovesB) PushOut(rbb, b, a);
 			}
 		}
 
@@ -215,8 +229,9 @@ namespace UnityEngine
 			float right = bmax.x - amin.x, left = amax.x - bmin.x, up = bmax.y - amin.y, down = amax.y - bmin.y;
 			float dx = right < left ? right : -left, dy = up < down ? up : -down;
 			Vector3 v = rb.velocity;
-			if (Math.Abs(dx) < Math.Abs(dy)) { rb.transform.position = rb.transform.position + new Vector3(dx, 0, 0); v.x = 0; }
-			else { rb.transform.position = rb.transform.position + new Vector3(0, dy, 0); v.y = 0; }
+			float fBounce = Math.Max(mine.material != null ? mine.material.bounciness : 0f, other.material != null ? other.material.bounciness : 0f);
+			if (Math.Abs(dx) < Math.Abs(dy)) { rb.transform.position = rb.transform.position + new Vector3(dx, 0, 0); if (fBounce == 0 || v.x * dx < 0) v.x = -v.x * fBounce; }
+			else { rb.transform.position = rb.transform.position + new Vector3(0, dy, 0); if (fBounce == 0 || v.y * dy < 0) v.y = -v.y * fBounce; }
 			rb.velocity = v;
 		}
 	}
