@@ -39,8 +39,9 @@ public static class Host
 				Input.Tap(sWords[1]);
 				return "";
 			case "axis":
-				if (sWords.Length != 3 || !float.TryParse(sWords[2], NumberStyles.Float, CultureInfo.InvariantCulture, out fValue)) break;
-				Input.SetAxis(sWords[1], fValue);
+				// an axis name may have a space ("Mouse Y"): the value is the last word
+				if (sWords.Length < 3 || !float.TryParse(sWords[sWords.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out fValue)) break;
+				Input.SetAxis(string.Join(" ", sWords, 1, sWords.Length - 2), fValue);
 				return "";
 			case "frames":
 				if (sWords.Length != 2 || !int.TryParse(sWords[1], out iFrames) || iFrames < 0) break;

@@ -57,15 +57,16 @@ public static partial class Scenes
 			Pickup<ExplosiveBallPickup>("ExplosiveBallPickup", 36);
 
 			// left of the ledge: the multiball block level with a throw from the ledge, a target on
-			// each of its diagonals, then one of each block on the floor
+			// each of its diagonals; a block on the floor, a strong block level with a throw from the
+			// floor (a ball bounces between it and Chip), two crates side by side on the floor
 			MultiBall(-20, FLOOR + 10.5f);
-			Solid("Block", "block", -33, -30, FLOOR, FLOOR + 3);
-			Put<StrongBlock>(Solid("StrongBlock", "strongBlock", -40, -37, FLOOR, FLOOR + 3), c => c.mStrongMats = new Material[3]);
-			Crate("Crate1", -46);
-			Crate("Crate2", -49);
+			Solid("Block", "block", -37, -34, FLOOR, FLOOR + 3);
+			Put<StrongBlock>(Solid("StrongBlock", "strongBlock", -47, -44, FLOOR + 3, FLOOR + 6), c => c.mStrongMats = new Material[3]);
+			Crate("Crate1", -59);
+			Crate("Crate2", -62);
 
 			// the checkpoint before the pit
-			GameObject gCheck = Make("CheckPoint", "trigger", -64, FLOOR + 5.5f, 0, false);
+			GameObject gCheck = Make("CheckPoint", "trigger", -66, FLOOR + 5.5f, 0, false);
 			Box(gCheck, 2, 5.5f, 2, true).center = new Vector3(0, -2.75f, 0);
 			Put<CheckPoint>(gCheck, c => { c.gCheckPointTrigger = gCheck; c.gCamera = GameObject.FindWithTag("MainCamera"); c.fCameraZoom = 25; });
 			Put<Checkpoint>(gCheck, c => c.gFlag = c.gParticleLocation = Child(gCheck, "CheckPointFlag", null, 0, 1));

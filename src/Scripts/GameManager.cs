@@ -206,6 +206,7 @@ public class GameManager : MonoBehaviour
 
 	public static void SetChipCoin(int iLevelIndex, int iCoinsCollected, int iTotalCoins)
 	{
+		iTotalCollectedCoins += iCoinsCollected - iCoinsCollectedPerLevel[iLevelIndex];
 		iCoinsCollectedPerLevel[iLevelIndex] = iCoinsCollected;
 		iTotalCoinsPerLevel[iLevelIndex] = iTotalCoins;
 	}
