@@ -75,8 +75,7 @@ public static partial class Scenes
 			GameObject gJack = MakeJack(-90);
 			gJacks = new[] { gJack };
 			gJackAnims = new[] { gJack.GetComponent<JackBehavior>().gJackAnims };
-			Put<Platform>(Solid("Platform", null, -96, -90, FLOOR + 9, FLOOR + 10));
-			Put<WetCement>(Zone("WetCement", -101, -97, FLOOR, FLOOR + 1));
+			Put<Platform>(Solid("Platform", null, -86, -80, FLOOR + 9, FLOOR + 10));
 
 			// the switch door: a ball on the button opens it, leaving its far side closes it
 			GameObject gDoorTop = Solid("DoorTop", "switchdoor", -104, -102, FLOOR + 6, FLOOR + 12);
@@ -88,10 +87,12 @@ public static partial class Scenes
 			Put<CloseDoor>(gClose, c => c.gButtonCollider = gButton);
 			Put<KillBalls>(Zone("KillBallsVolume", -108, -98, FLOOR, FLOOR + 12), c => c.gDoorCloseVolume = gClose);
 
-			// Charles patrols between the door and a block; the indestructible block is further on
+			// Charles patrols between the door and a block; the indestructible block and wet cement are
+			// further on
 			MakeCharles(-125);
 			Solid("CharlesBlock", "block", -140, -137, FLOOR, FLOOR + 3);
 			Solid("IndestructibleBlock", "IndestructibleBlock", -160, -157, FLOOR, FLOOR + 3);
+			Put<WetCement>(Zone("WetCement", -168, -164, FLOOR, FLOOR + 1));
 			GameObject gForeman = Make("Foreman", null, -150, FLOOR + 20);
 			Box(gForeman, 4, 6, 2);
 			Body(gForeman, false, false);
@@ -315,7 +316,7 @@ public static partial class Scenes
 	{
 		GameObject gJack = Make("Jack", "Jack", x, FLOOR + 1.5f, 1, false);
 		Box(gJack, 3, 3, 2);
-		Body(gJack, false, false);
+		Body(gJack, false, true);
 		GameObject gArms = Child(gJack, "JackArms", null, 0, 1);
 		GameObject gNear = Child(gJack, "JackEnemyTrigger", "trigger", 0, 2, -1, false);
 		Box(gNear, 16, 8, 2, true);
