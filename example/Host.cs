@@ -85,7 +85,9 @@ public static class Host
 		{
 			Renderer r = go.renderer;
 			if (!go.active || r == null || !r.enabled) continue;
-			sb.AppendLine("  " + go.name + " at " + go.transform.position + (r.material != null ? " " + r.material.name : ""));
+			LineRenderer line = r as LineRenderer;
+			sb.AppendLine("  " + go.name + " at " + go.transform.position + (r.material != null ? " " + r.material.name : "")
+				+ (line != null ? " line " + string.Join(" ", line.positions) : ""));
 		}
 		foreach (string sLabel in Engine.Labels) sb.AppendLine("  label " + sLabel);
 		return sb.ToString();

@@ -104,11 +104,9 @@ public class PlayTests
 		Assert.Equal(1, ChipBallLaunch.iExplosiveBalls);
 
 		// K: the aim line to the right wall and back to Chip, the Y hint blinking; K again: the aim ball
-		sOut = Play.Type("tap K", "frames 40");
+		sOut = Play.Type("tap K", "frames 40", "look");
 		Assert.Contains("sound AimBall", sOut);
-		LineRenderer line = Play.Find("AimLine").GetComponent<LineRenderer>();
-		Assert.Equal(56f, line.positions[1].x, 2);
-		Assert.Equal(Chip.position.x + 1.5f, line.positions[2].x, 2);
+		Assert.Contains("AimLine at (0, 0, 0) Particles/Additive line (39.5, 24.5, 0) (56, 24.5, 0) (38.5, 24.5, 0)", sOut);
 		Assert.Equal(1, Blinks("YButton"));
 		Play.Type("tap K", "frames 3");
 		Assert.Equal(0, ChipBallLaunch.iAimBalls);
