@@ -21,7 +21,10 @@ public static partial class Scenes
 		GameObject gChip = chip.gameObject;
 		GameObject gHead = chip.gChipHead[0];
 
-		Put<LevelManager>(Make("LevelManager", "levelManager", 0, FLOOR + 60, 0, false), c => { c.iLevelIndex = iIndex - 5; c.bBonusLevel = bBonus; });
+		// the time or balls box before the LevelManager, which reads its "m:ss" on the goal's frame;
+		// the bonus stands for level 2, as its LevelManager records it for the map
+		Put<ModeBox>(Make("ModeBox", null, 0, FLOOR + 60, 0, false));
+		Put<LevelManager>(Make("LevelManager", "levelManager", 0, FLOOR + 60, 0, false), c => { c.iLevelIndex = bBonus ? 2 : iIndex - 5; c.bBonusLevel = bBonus; });
 
 		// walls, floor, ceiling and the ledge
 		Solid("LeftWall", null, -172, -170, FLOOR, FLOOR + 40);
@@ -34,7 +37,7 @@ public static partial class Scenes
 		// the goal's plunger stands low, under Chip's rays, so that he walks into it
 		GameObject gGoal = Make("Goal", "goal", bBonus ? 51 : 45, FLOOR + 1.6f);
 		Box(gGoal, 2, 2, 2, true);
-		Put<Goal>(gGoal, c => { c.gChipHeadPlane = gHead; c.gChipBody = gChip.GetComponent<ChipAnim>().gChipBody; });
+		Put<Goal>(gGoal, c => { c.gChipHeadPlane = gHead; c.gChipBody = gChip.GetComponent<ChipAnim>().gChipBody; c.pGoal = gGoal.AddComponent<PackedSprite>(); c.gHandle = Child(gGoal, "GoalHandle", null, 0, 1.5f); });
 
 		// the pit and its electric wire
 		Solid("Pit", "death", -76, -70, FLOOR - 12, FLOOR - 10);
@@ -131,9 +134,8 @@ public static partial class Scenes
 		gPauseCamera.AddComponent<Camera>();
 		Put<PauseCamera>(gPauseCamera);
 
-		// HUD: start signs, time or balls, death and transition wipes, popups, button hints
+		// HUD: start signs, death and transition wipes, popups, button hints
 		Put<StartLevelSigns>(Make("StartLevelSigns", "startLevelSigns", 0, FLOOR + 10, -10));
-		Put<ModeBox>(Make("ModeBox", null, 0, FLOOR + 60, 0, false));
 		Put<DeathWipe>(Make("DeathWipe", null, -80, FLOOR + 80, -8, false), c => { c.gChip = gChip; c.gDeathScreen = Make("DeathScreen", null, 0, FLOOR + 10, -8); });
 		Put<TransitionWipe>(Make("TransitionWipe", "transitionWipe", -60, FLOOR + 60, -9));
 		Put<AchievementUnblocked>(Make("AchievementUnblocked", null, 0, FLOOR + 25, -10));
