@@ -24,6 +24,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[0];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -38,6 +39,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[1];
             if(bPlaySound && Sounds.bGlobalSoundOn){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -52,6 +54,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[2];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -66,6 +69,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[3];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -80,6 +84,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[4];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -94,6 +99,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[5];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -108,6 +114,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[6];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -122,6 +129,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[7];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
@@ -136,6 +144,7 @@ public class AchievementUnblocked : MonoBehaviour
             renderer.material = mAchievements[8];
             if(bPlaySound){sounds.AchievementUnblocked();bPlaySound = false;}
             iFrameCount++;
+            if(iFrameCount <= iShowSignTime) return;
         }
         if(iFrameCount > iShowSignTime)
         {
