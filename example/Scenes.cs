@@ -29,5 +29,10 @@ public static partial class Scenes
 		Script<Particles>(Make("Particles", "Particles", 0, 0, 0, false));
 		Script<FrontEndMusic>(Make("FrontEndMusic", null, 0, 0, 0, false));
 		Script<LevelSelectMusic>(Make("LevelSelectMusic", null, 0, 0, 0, false));
+
+		// the project's script execution order: the wet cement halves Chip's speed before he moves on
+		// it; the map music runs after a level's scripts, so it sees their load of the map
+		Engine.ExecutionOrder[typeof(WetCement)] = -1;
+		Engine.ExecutionOrder[typeof(LevelSelectMusic)] = 1;
 	}
 }
