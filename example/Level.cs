@@ -36,9 +36,12 @@ public static partial class Scenes
 		Box(gGoal, 2, 2, 2, true);
 		Put<Goal>(gGoal, c => { c.gChipHeadPlane = gHead; c.gChipBody = gChip.GetComponent<ChipAnim>().gChipBody; });
 
-		// the pit and its electric wire
+		// the pit, its electric wire and the sparks at its ends
 		Solid("Pit", "death", -76, -70, FLOOR - 12, FLOOR - 10);
-		Put<DeathSparks>(Make("DeathSparks", null, -73, FLOOR - 9.5f), c => { c.gLeftEnd = Make("SparkLeft", null, -76, FLOOR - 9.5f, 0, false); c.gRightEnd = Make("SparkRight", null, -70, FLOOR - 9.5f, 0, false); });
+		GameObject gSpark = Make("Spark", null, 0, 0);
+		gSpark.AddComponent<ParticleEmitter>();
+		Engine.Prefab(gSpark);
+		Put<DeathSparks>(Make("DeathSparks", null, -73, FLOOR - 9.5f), c => { c.gLeftEnd = Make("SparkLeft", null, -76, FLOOR - 9.5f, 0, false); c.gRightEnd = Make("SparkRight", null, -70, FLOOR - 9.5f, 0, false); c.tLeftEndSpark = c.tRightEndSpark = gSpark.transform; });
 		Put<WireMovement>(Make("Wire", null, -73, FLOOR - 9));
 
 		GameObject[] gJacks = new GameObject[0], gJackAnims = new GameObject[0];
@@ -130,6 +133,9 @@ public static partial class Scenes
 		GameObject gPauseCamera = Make("PauseCamera", null, 0, FLOOR + 10, -20, false);
 		gPauseCamera.AddComponent<Camera>();
 		Put<PauseCamera>(gPauseCamera);
+		GameObject gAchievementsCamera = Make("AchievementsCamera", null, 0, FLOOR + 10, -20, false);
+		gAchievementsCamera.AddComponent<Camera>();
+		Put<AchievementsCamera>(gAchievementsCamera);
 
 		// HUD: start signs, time or balls, death and transition wipes, popups, button hints
 		Put<StartLevelSigns>(Make("StartLevelSigns", "startLevelSigns", 0, FLOOR + 10, -10));
