@@ -114,6 +114,7 @@ public Transform tJackDeath;
 			gameObject.SetActiveRecursively(true);
 			bPatrolRight = bStartRight;
 			gJackAnims.gameObject.SetActiveRecursively(true);
+			enemyTrigger.bCharlesDead = false;
 			bTriggerOn = false;
 			i = 0;
 			j = 0;
