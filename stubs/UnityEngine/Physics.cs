@@ -104,7 +104,7 @@ namespace UnityEngine
 			return Raycast(origin, direction, out hitInfo, Mathf.Infinity);
 		}
 
-		// the nearest box the ray enters within the distance; a box the ray starts in is not hit
+		// the nearest box the ray enters within the distance; a box the ray starts in (or on) is not hit
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
@@ -133,7 +133,7 @@ namespace UnityEngine
 					if (t2 < tFar) tFar = t2;
 					if (tNear > tFar) miss = true;
 				}
-				if (miss || axis < 0 || tNear < 0 || tNear > best) continue;
+				if (miss || axis < 0 || tNear <= 0 || tNear > best) continue;
 				best = tNear;
 				found = true;
 				Vector3 n = Vector3.zero;
