@@ -27,7 +27,7 @@ public static partial class Scenes
 		Solid("LeftWall", null, -172, -170, FLOOR, FLOOR + 40);
 		Solid("RightWall", null, 56, 58, FLOOR, FLOOR + 40);
 		Solid("Ceiling", null, -172, 58, FLOOR + 40, FLOOR + 42);
-		Solid("FloorLeft", null, -172, -76, FLOOR - 10, FLOOR);
+		Solid("FloorLeft", null, -172, bBonus ? -76 : -88, FLOOR - 10, FLOOR);
 		Solid("FloorRight", null, -70, 58, FLOOR - 10, FLOOR);
 		Solid("Ledge", null, -12, -4, FLOOR, FLOOR + 6);
 
@@ -37,7 +37,7 @@ public static partial class Scenes
 		Put<Goal>(gGoal, c => { c.gChipHeadPlane = gHead; c.gChipBody = gChip.GetComponent<ChipAnim>().gChipBody; });
 
 		// the pit and its electric wire
-		Solid("Pit", "death", -76, -70, FLOOR - 12, FLOOR - 10);
+		Solid("Pit", "death", bBonus ? -76 : -88, -70, FLOOR - 12, FLOOR - 10);
 		Put<DeathSparks>(Make("DeathSparks", null, -73, FLOOR - 9.5f), c => { c.gLeftEnd = Make("SparkLeft", null, -76, FLOOR - 9.5f, 0, false); c.gRightEnd = Make("SparkRight", null, -70, FLOOR - 9.5f, 0, false); });
 		Put<WireMovement>(Make("Wire", null, -73, FLOOR - 9));
 
@@ -71,8 +71,13 @@ public static partial class Scenes
 			Put<CheckPoint>(gCheck, c => { c.gCheckPointTrigger = gCheck; c.gCamera = GameObject.FindWithTag("MainCamera"); c.fCameraZoom = 25; });
 			Put<Checkpoint>(gCheck, c => c.gFlag = c.gParticleLocation = Child(gCheck, "CheckPointFlag", null, 0, 1));
 
-			// Jack sleeps on the floor beyond the pit until Chip walks into his trigger
+			// Jack sleeps on the floor beyond the pit until Chip walks into his trigger, then walks left
+			// first; from him to the pit the floor is a bridge of blocks over it, that break under him
 			GameObject gJack = MakeJack(-90);
+			GameObject[] gJackBlocks = new GameObject[4];
+			for (int i = 0; i < 4; i++) gJackBlocks[i] = Solid("JackBlock" + (i + 1), "block", -88 + 3 * i, -85 + 3 * i, FLOOR - 3, FLOOR);
+			gJack.GetComponent<JackRaycast>().gBlocks = gJackBlocks;
+			gJack.GetComponent<JackBehavior>().bPatrolRight = false;
 			gJacks = new[] { gJack };
 			gJackAnims = new[] { gJack.GetComponent<JackBehavior>().gJackAnims };
 			Put<Platform>(Solid("Platform", null, -86, -80, FLOOR + 9, FLOOR + 10));
@@ -91,6 +96,7 @@ public static partial class Scenes
 			// further on
 			MakeCharles(-125);
 			Solid("CharlesBlock", "block", -140, -137, FLOOR, FLOOR + 3);
+			Put<StrongBlock>(Solid("CharlesStrongBlock", "strongBlock", -151, -148, FLOOR, FLOOR + 3), c => c.mStrongMats = new Material[3]);
 			Solid("IndestructibleBlock", "IndestructibleBlock", -160, -157, FLOOR, FLOOR + 3);
 			Put<WetCement>(Zone("WetCement", -168, -164, FLOOR, FLOOR + 1));
 			GameObject gForeman = Make("Foreman", null, -150, FLOOR + 20);
@@ -134,7 +140,7 @@ public static partial class Scenes
 		// HUD: start signs, time or balls, death and transition wipes, popups, button hints
 		Put<StartLevelSigns>(Make("StartLevelSigns", "startLevelSigns", 0, FLOOR + 10, -10));
 		Put<ModeBox>(Make("ModeBox", null, 0, FLOOR + 60, 0, false));
-		Put<DeathWipe>(Make("DeathWipe", null, -80, FLOOR + 80, -8, false), c => { c.gChip = gChip; c.gDeathScreen = Make("DeathScreen", null, 0, FLOOR + 10, -8); });
+		Put<DeathWipe>(Make("DeathWipe", null, -80, FLOOR + 80, -8, false), c => { c.gChip = gChip; c.gDeathScreen = Child(c.gameObject, "DeathScreen", null, 0, 0); });
 		Put<TransitionWipe>(Make("TransitionWipe", "transitionWipe", -60, FLOOR + 60, -9));
 		Put<AchievementUnblocked>(Make("AchievementUnblocked", null, 0, FLOOR + 25, -10));
 		Put<BButton>(Make("BButton", null, 8, FLOOR + 25, -10));
@@ -317,7 +323,7 @@ public static partial class Scenes
 		GameObject gJack = Make("Jack", "Jack", x, FLOOR + 1.5f, 1, false);
 		Box(gJack, 3, 3, 2);
 		Body(gJack, false, true);
-		GameObject gArms = Child(gJack, "JackArms", null, 0, 1);
+		GameObject gArms = Child(gJack, "JackArms", null, 0, 2);
 		GameObject gNear = Child(gJack, "JackEnemyTrigger", "trigger", 0, 2, -1, false);
 		Box(gNear, 16, 8, 2, true);
 		Put<EnemyTrigger>(gNear);
@@ -351,7 +357,9 @@ public static partial class Scenes
 		GameObject gNear = Child(gCharles, "CharlesEnemyTrigger", "trigger", 0, 0, 0, false);
 		Box(gNear, 14, 8, 2, true);
 		Put<EnemyTrigger>(gNear);
+		// his buttons: a trigger over both sides, where his back is as he turns
 		GameObject gAnims = Child(gCharles, "CharlesAnims", null, 0, 0, 0, false);
+		Box(gAnims, 8, 4, 2, true).center = new Vector3(-1.25f, -1.75f, 0);
 		CharlesAnim anim = gAnims.AddComponent<CharlesAnim>();
 		foreach (string s in new[] { "ButtonAnimLeft", "ButtonAnimRight", "CharlesPatrol" })
 		{
