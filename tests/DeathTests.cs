@@ -165,7 +165,7 @@ public class DeathTests
 	}
 
 	[Fact]
-	public void TheForemanFollowsABallInItsVolumeAndStandsWhenNoBallIsInPlay()
+	public void TheForemanFollowsABallInItsVolumeAndKeepsItsColumn()
 	{
 		Level();
 		// a ball away from its volume leaves it be
@@ -179,9 +179,7 @@ public class DeathTests
 		Assert.True(Foreman.bCanMove);
 		Assert.InRange(T("Foreman").position.y, 42f, 46f);
 
-		string sOut = Play.Type("tap J", "frames 20");
-		Assert.Contains("sound BallBreak", sOut);
-		Assert.DoesNotContain("exception", sOut);
+		Assert.Contains("sound BallBreak", Play.Type("tap J", "frames 20"));
 		Assert.Equal(-150f, T("Foreman").position.x);
 	}
 

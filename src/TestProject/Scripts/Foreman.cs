@@ -24,7 +24,7 @@ public class Foreman : MonoBehaviour
 
 		gBall = GameObject.FindWithTag ("ball");
 	
-		if (Foreman.bCanMove && gBall != null) 
+		if (Foreman.bCanMove) 
 		{
 			rigidbody.velocity = new Vector3 (rigidbody.velocity.x, gBall.rigidbody.velocity.y, rigidbody.velocity.z);
 		}
