@@ -4,31 +4,18 @@
 // switch door at -104..-102, Charles between the door and his block at -140, the Foreman at -150).
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class DeathTests
 {
-	const float STAND = 25.5f;
-
 	// a new game in level 1, the start signs done
 	static void Level()
 	{
-		Play.Fresh();
-		Engine.LoadNow(0);
-		Play.Frames(1);
-		GameManager.iMode = 1;
-		Engine.LoadNow(5);
-		Play.Frames(152);
+		Play.Level(1);
+		Open();
 	}
 
 	static Transform T(string sName) { return Play.Find(sName).transform; }
-	static bool Shows(string sName) { return Play.Find(sName).renderer.enabled; }
-
-	// Chip put at a place, facing the way he last stepped
-	static void Stand(float x, float y, bool bLeft)
-	{
-		T("Chip").position = new Vector3(x + (bLeft ? 0.2f : -0.2f), y, 0);
-		Play.Type(bLeft ? "tap A" : "tap D", "frames 3");
-	}
 
 	// Chip dropped onto the pit
 	static string FallInThePit()

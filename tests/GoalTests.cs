@@ -4,14 +4,10 @@
 // x 44..46 and the rows of blocks at x -36..-12, y 29..38).
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class GoalTests
 {
-	const float STAND = 25.5f;
-
-	static Transform Chip { get { return Play.Find("Chip").transform; } }
-	static bool Shows(string sName) { return Play.Find(sName).renderer.enabled; }
-	static string Material(string sName) { return Play.Find(sName).renderer.material.name; }
 	static int Count(string sOut, string sEvent) { return sOut.Split("\n  " + sEvent + "\n").Length - 1; }
 
 	// the popup sign (a sound of the boot scene has its name too)
@@ -28,13 +24,9 @@ public class GoalTests
 	// a new game straight into a level, its start signs done, as the map's mode panel would start it
 	static LevelManager Level(int iMode, int iScene = 5)
 	{
-		Play.Fresh();
-		Engine.LoadNow(0);
-		Play.Frames(1);
-		GameManager.iMode = iMode;
-		Engine.LoadNow(iScene);
-		Play.Frames(152);
-		return GameObject.FindWithTag("levelManager").GetComponent<LevelManager>();
+		LevelManager levelManager = Play.Level(iMode, iScene);
+		Open();
+		return levelManager;
 	}
 
 	// the clock set to read the given time on the goal's frame, and Chip put in the goal
@@ -42,7 +34,7 @@ public class GoalTests
 	{
 		ModeBox.fSignLoadTime = Time.timeSinceLevelLoad + 0.04f - fSeconds;
 		Play.Frames(1);
-		Chip.position = new Vector3(45, STAND, 0);
+		tChip.position = new Vector3(45, STAND, 0);
 		Play.Frames(3);
 	}
 
@@ -67,9 +59,9 @@ public class GoalTests
 		Assert.False(Shows("ChipHead"));
 
 		// play stops: Chip stays, the handle goes down, the explosion waits the 2 s stall
-		float x = Chip.position.x;
+		float x = tChip.position.x;
 		sOut = Play.Type("frames 98");
-		Assert.Equal(x, Chip.position.x, 2);
+		Assert.Equal(x, tChip.position.x, 2);
 		Assert.Equal(22.5f, Play.Find("GoalHandle").transform.position.y, 2);
 		Assert.DoesNotContain("GoalExplode", sOut);
 		Assert.Contains("sound GoalExplode", Play.Type("frames 4"));
@@ -203,7 +195,7 @@ public class GoalTests
 		Play.Type("hold D", "frames 30", "release D");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(fTime, Time.timeSinceLevelLoad);
-		Assert.Equal(0f, Chip.position.x, 1);
+		Assert.Equal(0f, tChip.position.x, 1);
 		Assert.True(Shows("QuitText"));
 		Assert.Equal("PauseMenu.mResumeMaterial1", Material("ResumeText"));
 
@@ -247,7 +239,7 @@ public class GoalTests
 		Assert.Contains("sound PauseMenuQuit", Play.Type("tap Fire3", "frames 1"));
 		Assert.Equal(1f, Time.timeScale);
 		Play.Type("hold D", "frames 10", "release D");
-		Assert.InRange(Chip.position.x, 0.5f, 2f);
+		Assert.InRange(tChip.position.x, 0.5f, 2f);
 
 		// Restart: the same level again, its clock from zero
 		Play.Type("tap P", "frames 2", "hold S", "frames 13", "release S");
@@ -255,7 +247,7 @@ public class GoalTests
 		Assert.Contains("load 5", sOut);
 		Assert.Equal(0f, ModeBox.fSignLoadTime);
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(0f, Chip.position.x, 1);
+		Assert.Equal(0f, tChip.position.x, 1);
 
 		// the bonus level restarts itself, not the level its LevelManager stands for
 		Level(3, 11);
@@ -281,7 +273,7 @@ public class GoalTests
 		Assert.Equal(new[] { "BLOCKS HIT: ", "0" }, Engine.Labels);
 
 		// from the ledge a ball breaks block after block, lives on, and a second press does not end it
-		Chip.position = new Vector3(-9.8f, 31.5f, 0);
+		tChip.position = new Vector3(-9.8f, 31.5f, 0);
 		string sOut = Play.Type("tap A", "frames 3", "tap J", "frames 150");
 		Assert.Contains("sound BlockBreak", sOut);
 		Assert.True(LevelManager.iBonusLevelBlocks > 3);
@@ -290,7 +282,7 @@ public class GoalTests
 		Assert.NotNull(Play.Find("Ball(Clone)"));
 
 		// Chip jumps onto the death block: Breakout, its popup, back to the map at the bonus rock
-		Chip.position = new Vector3(38, STAND, 0);
+		tChip.position = new Vector3(38, STAND, 0);
 		sOut = Play.Type("hold D", "frames 20", "hold Jump", "frames 10", "release Jump", "frames 60", "release D");
 		Assert.True(GameObject.FindWithTag("levelManager").GetComponent<LevelManager>().bBonusDeath);
 		Assert.True(GameManager.bBreakout);
@@ -312,11 +304,11 @@ public class GoalTests
 	public void ABallOnTheBonusDeathBlockEndsTheBonusToo()
 	{
 		Level(3, 11);
-		Chip.position = new Vector3(38, STAND, 0);
+		tChip.position = new Vector3(38, STAND, 0);
 		string sOut = Play.Type("tap D", "frames 3", "hold S", "frames 30", "release S", "tap J", "frames 20");
 		Assert.True(GameObject.FindWithTag("levelManager").GetComponent<LevelManager>().bGoalReached);
 		Assert.True(GameManager.bBreakout);
-		Assert.Equal(38f, Chip.position.x, 0);
+		Assert.Equal(38f, tChip.position.x, 0);
 		sOut += Play.Type("frames 150");
 		Assert.Contains("load 1", sOut);
 		Assert.DoesNotContain("exception", sOut);
@@ -328,7 +320,7 @@ public class GoalTests
 	{
 		Level(1);
 		// a block broken: Blok Star
-		Chip.position = new Vector3(-30.8f, STAND, 0);
+		tChip.position = new Vector3(-30.8f, STAND, 0);
 		string sOut = Play.Type("tap A", "frames 3", "hold S", "frames 30", "release S", "tap J", "frames 5");
 		Assert.Contains("sound AchievementUnblocked", sOut);
 		Assert.Equal("AchievementUnblocked.mAchievements0", Popup.material.name);

@@ -3,6 +3,7 @@
 // one frame, then scene 1 (Boot and Enter below).
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MapTests
 {
@@ -21,9 +22,6 @@ public class MapTests
 		return (LevelSelect)GameObject.FindWithTag("LevelSelect").GetComponent("LevelSelect");
 	}
 
-	static string Material(string sName) { return Play.Find(sName).renderer.material.name; }
-	static bool Shows(string sName) { return Play.Find(sName).renderer.enabled; }
-	static Vector3 At(string sName) { return Play.Find(sName).transform.position; }
 
 	[Fact]
 	public void MapWalksChipAlongItsLinksAndBackToTheMainMenu()

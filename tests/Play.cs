@@ -49,6 +49,36 @@ public static class Play
 		for (int i = 0; i < n; i++) Engine.Frame();
 	}
 
+	// a new game straight into a level, as the map's mode panel would start it
+	public static LevelManager Level(int iMode, int iScene = 5)
+	{
+		Fresh();
+		Engine.LoadNow(0);
+		Frames(1);
+		GameManager.iMode = iMode;
+		Engine.LoadNow(iScene);
+		return GameObject.FindWithTag("levelManager").GetComponent<LevelManager>();
+	}
+
+	// the start signs done, play open
+	public static void Open() { Frames(152); }
+
+	// where Chip stands on the level's floor
+	public const float STAND = 25.5f;
+
+	public static Transform tChip { get { return Find("Chip").transform; } }
+
+	// Chip put at a place, facing the way he last stepped
+	public static void Stand(float x, float y, bool bLeft)
+	{
+		tChip.position = new Vector3(x + (bLeft ? 0.2f : -0.2f), y, 0);
+		Type(bLeft ? "tap A" : "tap D", "frames 3");
+	}
+
+	public static string Material(string sName) { return Find(sName).renderer.material.name; }
+	public static bool Shows(string sName) { return Find(sName).renderer.enabled; }
+	public static Vector3 At(string sName) { return Find(sName).transform.position; }
+
 	public static GameObject Find(string sName)
 	{
 		foreach (GameObject go in Engine.Objects)

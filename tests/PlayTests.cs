@@ -3,38 +3,10 @@
 // Chip from x 0, the ledge at x -12..-4, coins and pickups to the right, blocks to the left).
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class PlayTests
 {
-	const float STAND = 25.5f;
-
-	// a new game straight into a level, as the map's mode panel would start it
-	static LevelManager Level(int iMode, int iScene = 5)
-	{
-		Play.Fresh();
-		Engine.LoadNow(0);
-		Play.Frames(1);
-		GameManager.iMode = iMode;
-		Engine.LoadNow(iScene);
-		return GameObject.FindWithTag("levelManager").GetComponent<LevelManager>();
-	}
-
-	// the start signs done, play open
-	static void Open()
-	{
-		Play.Frames(152);
-	}
-
-	static Transform Chip { get { return Play.Find("Chip").transform; } }
-
-	// Chip put at a place, facing the way he last stepped
-	static void Stand(float x, float y, bool bLeft)
-	{
-		Chip.position = new Vector3(x + (bLeft ? 0.2f : -0.2f), y, 0);
-		Play.Type(bLeft ? "tap A" : "tap D", "frames 3");
-	}
-
-	static string Material(string sName) { return Play.Find(sName).renderer.material.name; }
 
 	[Fact]
 	public void TheStartSignsHoldChipThenTheClockAndMusicStart()
@@ -44,13 +16,13 @@ public class PlayTests
 		Assert.Contains("sound Countdown", sOut);
 		Assert.DoesNotContain("sound BallThrow", sOut);
 		Assert.True(Play.Find("StartLevelSigns").renderer.enabled);
-		Assert.Equal(0f, Chip.position.x);
+		Assert.Equal(0f, tChip.position.x);
 		Assert.Empty(Engine.Labels);
 
 		sOut = Play.Type("frames 130");
 		Assert.Contains("sound W1Music", sOut);
 		Assert.False(Play.Find("StartLevelSigns").renderer.enabled);
-		Assert.InRange(Chip.position.x, 22f, 25f);
+		Assert.InRange(tChip.position.x, 22f, 25f);
 		Assert.Equal(new[] { "TIME: ", "0:02" }, Engine.Labels);
 	}
 
@@ -60,20 +32,20 @@ public class PlayTests
 		Level(1);
 		Open();
 		Play.Type("hold D", "frames 25");
-		Assert.InRange(Chip.position.x, 4.7f, 5.3f);
+		Assert.InRange(tChip.position.x, 4.7f, 5.3f);
 		Assert.True(Play.Find("ChipWalkBody").renderer.enabled);
 
 		// left into the ledge: he turns and stops at its face
 		Play.Type("release D", "hold A", "frames 60");
 		Assert.True(global::Chip.bLookingLeft);
-		Assert.InRange(Chip.position.x, -1.5f, -0.9f);
+		Assert.InRange(tChip.position.x, -1.5f, -0.9f);
 		Assert.Equal("ChipAnim.mBody1", Material("ChipBody"));
 
 		// a jump beside it: his chin catches its top and holds him there
 		string sOut = Play.Type("hold Jump", "frames 60");
 		Assert.Contains("sound Jump", sOut);
 		Assert.Contains("sound ChinHang", sOut);
-		Assert.Equal(28.5f, Chip.position.y, 2);
+		Assert.Equal(28.5f, tChip.position.y, 2);
 		Assert.True(Play.Find("ChipHangBody").renderer.enabled);
 		Assert.Equal("ChipExpressions.mChipHead8", Material("ChipHead"));
 
@@ -276,7 +248,7 @@ public class PlayTests
 		Assert.Equal("ChipExpressions.mChipHead1", Material("ChipHead"));
 
 		Play.Type("axis Horizontal 0.5", "frames 20");
-		Assert.InRange(Chip.position.x, 1.8f, 2.2f);
+		Assert.InRange(tChip.position.x, 1.8f, 2.2f);
 		Assert.True(Play.Find("ChipWalkBody").renderer.enabled);
 		Assert.False(Play.Find("ChipBody").renderer.enabled);
 

@@ -4,28 +4,14 @@
 // then the rules they rest on.
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class SceneryTests
 {
-	const float STAND = 25.5f;
-
-	// a new game straight into a level, as the map's mode panel would start it
-	static LevelManager Level(int iScene = 5)
-	{
-		Play.Fresh();
-		Engine.LoadNow(0);
-		Play.Frames(1);
-		GameManager.iMode = 1;
-		Engine.LoadNow(iScene);
-		return GameObject.FindWithTag("levelManager").GetComponent<LevelManager>();
-	}
-
-	// the start signs done, play open
-	static void Open() { Play.Frames(152); }
+	// a new game in time mode straight into a level
+	static LevelManager Level(int iScene = 5) { return Play.Level(1, iScene); }
 
 	static Sounds Sounds { get { return GameObject.FindWithTag("soundsGO").GetComponent<Sounds>(); } }
-	static Transform Chip { get { return Play.Find("Chip").transform; } }
-	static Vector3 At(string sName) { return Play.Find(sName).transform.position; }
 	static float Spin(string sName) { return Play.Find(sName).transform.rotation.w; }
 
 	const string LOADGAME = "external _gaq.push(['_trackEvent','LoadGame','new game','started','v0.1'])";
@@ -97,7 +83,7 @@ public class SceneryTests
 		Assert.Equal(0.8f, Sounds.asW2Music.volume);
 		Assert.True(Sounds.asW1Music.mute);
 
-		Chip.position = new Vector3(-73, STAND, 0);
+		tChip.position = new Vector3(-73, STAND, 0);
 		sOut = Play.Type("frames 100");
 		Assert.Contains(DEATH, sOut);
 		Assert.True(Sounds.asW2Music.mute);
@@ -153,7 +139,7 @@ public class SceneryTests
 
 		Play.Type("hold D", "frames 50");
 		Vector3 vCamera = At("MainCamera");
-		Assert.InRange(vCamera.x, 5f, Chip.position.x - 0.5f);
+		Assert.InRange(vCamera.x, 5f, tChip.position.x - 0.5f);
 		Assert.Equal(-50f, vCamera.z);
 		Assert.Equal(20f, Play.Find("MainCamera").camera.orthographicSize);
 		foreach (string s in new[] { "HUDCamera", "PauseCamera", "AchievementsCamera" })
@@ -171,14 +157,14 @@ public class SceneryTests
 		check.bStationaryCamera = true;
 		check.tTarget.position = new Vector3(-66, 40, 0);
 		Open();
-		Chip.position = new Vector3(-64, STAND, 0);
+		tChip.position = new Vector3(-64, STAND, 0);
 		Play.Type("hold A", "frames 5", "release A", "frames 300");
 		Assert.InRange(At("MainCamera").x, -66.5f, -65.5f);
 		Assert.InRange(At("MainCamera").y, 39.5f, 40.5f);
 		Assert.InRange(Play.Find("MainCamera").camera.orthographicSize, 24f, 25f);
 
 		// Chip goes on; the camera stays
-		Chip.position = new Vector3(-20, STAND, 0);
+		tChip.position = new Vector3(-20, STAND, 0);
 		Play.Type("frames 50");
 		Assert.InRange(At("MainCamera").x, -66.5f, -65.5f);
 	}
@@ -189,7 +175,7 @@ public class SceneryTests
 	{
 		Level();
 		Open();
-		Chip.position = new Vector3(-73, STAND, 0);
+		tChip.position = new Vector3(-73, STAND, 0);
 		Assert.Contains("deactivated HUDCamera", Play.Type("frames 100"));
 		float fSpin = Spin("Coin1");
 		Play.Type("frames 5");
@@ -200,7 +186,7 @@ public class SceneryTests
 		Assert.True(Play.Find("HUDCamera").active);
 		Assert.NotEqual(fSpin, Spin("Coin1"));
 
-		Chip.position = new Vector3(40, STAND, 0);
+		tChip.position = new Vector3(40, STAND, 0);
 		Assert.Contains("deactivated HUDCamera", Play.Type("hold D", "frames 40"));
 		Vector3 vPause = At("PauseCamera");
 		Play.Type("frames 50");
@@ -250,28 +236,28 @@ public class SceneryTests
 	{
 		Level();
 		Open();
-		Chip.position = new Vector3(-150, STAND, 0);
+		tChip.position = new Vector3(-150, STAND, 0);
 		Play.Type("hold A", "frames 10");
-		float x = Chip.position.x;
+		float x = tChip.position.x;
 		Play.Type("frames 10");
-		Assert.Equal(-2f, Chip.position.x - x, 1);
+		Assert.Equal(-2f, tChip.position.x - x, 1);
 
-		Chip.position = new Vector3(-163, STAND, 0);
+		tChip.position = new Vector3(-163, STAND, 0);
 		Play.Type("frames 2");
-		x = Chip.position.x;
+		x = tChip.position.x;
 		Play.Type("frames 10");
-		Assert.Equal(-1f, Chip.position.x - x, 1);
+		Assert.Equal(-1f, tChip.position.x - x, 1);
 		Assert.False(WetCement.bWetCement);
 
 		// out of it, full speed again
-		Chip.position = new Vector3(-150, STAND, 0);
+		tChip.position = new Vector3(-150, STAND, 0);
 		Play.Type("frames 2");
-		x = Chip.position.x;
+		x = tChip.position.x;
 		Play.Type("frames 10");
-		Assert.Equal(-2f, Chip.position.x - x, 1);
+		Assert.Equal(-2f, tChip.position.x - x, 1);
 
 		// a ball thrown down into it
-		Chip.position = new Vector3(-161, STAND, 0);
+		tChip.position = new Vector3(-161, STAND, 0);
 		Play.Type("release A", "frames 2", "hold S", "frames 30", "tap J", "frames 20");
 		Assert.True(WetCement.bWetCement);
 	}
