@@ -70,8 +70,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit
@@ -79,8 +77,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public Vector3 normal;
 		public Collider collider;
-		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -141,7 +137,6 @@ namespace UnityEngine
 				hitInfo.point = origin + d * tNear;
 				hitInfo.normal = n;
 				hitInfo.collider = c;
-				hitInfo.distance = tNear;
 			}
 			return found;
 		}
