@@ -42,10 +42,11 @@ public static partial class Scenes
 		return rb;
 	}
 
-	// a script on an object, its unset references filled
-	public static T Script<T>(GameObject go) where T : MonoBehaviour, new()
+	// a script on an object, its settings made before its unset references get placeholders
+	public static T Put<T>(GameObject go, System.Action<T> set = null) where T : MonoBehaviour, new()
 	{
 		T c = go.AddComponent<T>();
+		if (set != null) set(c);
 		Fill(c);
 		return c;
 	}
@@ -74,7 +75,6 @@ public static partial class Scenes
 		if (t == typeof(GUISkin)) return new GUISkin { name = sName };
 		if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return null;
 		GameObject go = Child(owner.gameObject, sName, null, 0, 0, 0, t != typeof(AudioSource));
-		go.renderer?.GetType();
 		if (go.renderer != null) go.renderer.enabled = false;
 		if (t == typeof(GameObject)) return go;
 		if (t == typeof(Transform)) return go.transform;

@@ -181,15 +181,6 @@ public static partial class Scenes
 		Put<ShootingStar>(Make("ShootingStar", null, -20, FLOOR + 35, 28));
 	}
 
-	// an object's script, its settings made before its unset references get placeholders
-	static T Put<T>(GameObject go, System.Action<T> set = null) where T : MonoBehaviour, new()
-	{
-		T c = go.AddComponent<T>();
-		if (set != null) set(c);
-		Fill(c);
-		return c;
-	}
-
 	// a solid box between two corners, deep in z
 	static GameObject Solid(string sName, string sTag, float x0, float x1, float y0, float y1)
 	{

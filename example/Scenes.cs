@@ -16,8 +16,8 @@ public static partial class Scenes
 	// 0: the persistent managers; LevelStatsManager starts before GameManager, which reads it
 	static void Boot()
 	{
-		Script<LevelStatsManager>(Make("LevelStatsManager", null, 0, 0, 0, false));
-		Script<GameManager>(Make("GameManager", null, 0, 0, 0, false));
+		Put<LevelStatsManager>(Make("LevelStatsManager", null, 0, 0, 0, false));
+		Put<GameManager>(Make("GameManager", null, 0, 0, 0, false));
 
 		// each sound is an object of its own, named after the field without "as"
 		GameObject gSounds = Make("Sounds", "soundsGO", 0, 0, 0, false);
@@ -26,9 +26,9 @@ public static partial class Scenes
 			if (f.FieldType == typeof(AudioSource))
 				f.SetValue(sounds, Child(gSounds, f.Name.Substring(2), null, 0, 0, 0, false).AddComponent<AudioSource>());
 
-		Script<Particles>(Make("Particles", "Particles", 0, 0, 0, false));
-		Script<FrontEndMusic>(Make("FrontEndMusic", null, 0, 0, 0, false));
-		Script<LevelSelectMusic>(Make("LevelSelectMusic", null, 0, 0, 0, false));
+		Put<Particles>(Make("Particles", "Particles", 0, 0, 0, false));
+		Put<FrontEndMusic>(Make("FrontEndMusic", null, 0, 0, 0, false));
+		Put<LevelSelectMusic>(Make("LevelSelectMusic", null, 0, 0, 0, false));
 
 		// the project's script execution order: the wet cement halves Chip's speed before he moves on
 		// it; the map music runs after a level's scripts, so it sees their load of the map

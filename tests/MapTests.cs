@@ -265,22 +265,22 @@ public class MapTests
 		GameManager.sBallMedalPerLevel[1] = "none";
 
 		GameObject gPanelSpot = Scenes.Make("PanelSpot", null, 0, 0, 0, false);
-		ModeSelectArchive modeSelect = Scenes.Script<ModeSelectArchive>(Scenes.Make("ModeSelectArchive", null, 0, 0));
+		ModeSelectArchive modeSelect = Scenes.Put<ModeSelectArchive>(Scenes.Make("ModeSelectArchive", null, 0, 0));
 		modeSelect.gChip = gChip;
 		modeSelect.gModePanelPos = gPanelSpot;
 		modeSelect.gModeHighlightLocation = new[] { Scenes.Make("TimeSpot", null, 0, 1, 0, false), Scenes.Make("BallsSpot", null, 2, 1, 0, false) };
-		ModePanelPos panelPos = Scenes.Script<ModePanelPos>(Scenes.Make("ModePanelPos", null, 0, 0, 0, false));
+		ModePanelPos panelPos = Scenes.Put<ModePanelPos>(Scenes.Make("ModePanelPos", null, 0, 0, 0, false));
 		panelPos.gChip = gChip;
 		panelPos.gModePanelPos = gPanelSpot;
 		panelPos.gRightPos.transform.position = new Vector3(4, 0, 0);
-		MedalScaleArchive scale = Scenes.Script<MedalScaleArchive>(Scenes.Make("MedalScaleArchive", null, 0, 0));
+		MedalScaleArchive scale = Scenes.Put<MedalScaleArchive>(Scenes.Make("MedalScaleArchive", null, 0, 0));
 		scale.gChip = gChip;
 		scale.gModePanelPos = gPanelSpot;
 		scale.gMax.transform.position = new Vector3(0, 2, 0);
-		YourMedalArchive yourMedal = Scenes.Script<YourMedalArchive>(Scenes.Make("YourMedalArchive", null, 0, 0));
+		YourMedalArchive yourMedal = Scenes.Put<YourMedalArchive>(Scenes.Make("YourMedalArchive", null, 0, 0));
 		yourMedal.gChip = gChip;
 		GameObject gChipMenu = Scenes.Make("ChipMenu", null, 1, 1);
-		Scenes.Script<ChipMenu>(gChipMenu);
+		Scenes.Put<ChipMenu>(gChipMenu);
 		ChipMenu.bLookingLeft = true;
 		GameManager.bRestartLevel = true;
 		CheckPoint.vCheckPoint = new Vector3(7, 3, 0);
