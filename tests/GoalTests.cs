@@ -199,8 +199,8 @@ public class GoalTests
 		Assert.True(Shows("QuitText"));
 		Assert.Equal("PauseMenu.mResumeMaterial1", Material("ResumeText"));
 
-		// S steps down, the VerticalMenu axis up, each a step a quarter second
-		Play.Type("hold S", "frames 13", "release S");
+		// the VerticalMenu axis steps down and up, a step a quarter second
+		Play.Type("axis VerticalMenu -1", "frames 13", "axis VerticalMenu 0");
 		Assert.Equal("PauseMenu.mRestartMaterial1", Material("RestartText"));
 		Assert.Equal("PauseMenu.mResumeMaterial0", Material("ResumeText"));
 		Play.Type("axis VerticalMenu 1", "frames 26", "axis VerticalMenu 0");
@@ -242,7 +242,7 @@ public class GoalTests
 		Assert.InRange(tChip.position.x, 0.5f, 2f);
 
 		// Restart: the same level again, its clock from zero
-		Play.Type("tap P", "frames 2", "hold S", "frames 13", "release S");
+		Play.Type("tap P", "frames 2", "axis VerticalMenu -1", "frames 13", "axis VerticalMenu 0");
 		string sOut = Play.Type("tap Jump", "frames 1");
 		Assert.Contains("load 5", sOut);
 		Assert.Equal(0f, ModeBox.fSignLoadTime);
@@ -251,7 +251,7 @@ public class GoalTests
 
 		// the bonus level restarts itself, not the level its LevelManager stands for
 		Level(3, 11);
-		Play.Type("tap P", "frames 2", "hold S", "frames 13", "release S");
+		Play.Type("tap P", "frames 2", "axis VerticalMenu -1", "frames 13", "axis VerticalMenu 0");
 		Assert.Contains("load 11", Play.Type("tap Jump", "frames 1"));
 	}
 

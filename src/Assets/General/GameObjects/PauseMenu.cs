@@ -109,7 +109,7 @@ public class PauseMenu : MonoBehaviour {
 			if (Time.realtimeSinceStartup > fLastTimeOfInput + fInputDelay) {
 				fLastTimeOfInput = Time.realtimeSinceStartup;
 				
-				if (fButtonMovement <= -fButtonSensitivity || Input.GetKey(KeyCode.S)) {			// Move up, loop around bottom
+				if (fButtonMovement <= -fButtonSensitivity || Input.GetKeyDown(KeyCode.S)) {			// Move up, loop around bottom
 					
 					gResumeMaterial.renderer.material = mResumeMaterial[0];
 					transform.position = tRestart.transform.position;
@@ -134,7 +134,7 @@ public class PauseMenu : MonoBehaviour {
 			if (Time.realtimeSinceStartup > fLastTimeOfInput + fInputDelay) {
 				fLastTimeOfInput = Time.realtimeSinceStartup;
 				
-				if (fButtonMovement <= -fButtonSensitivity || Input.GetKey(KeyCode.S)) {			// Move up, loop around bottom
+				if (fButtonMovement <= -fButtonSensitivity || Input.GetKeyDown(KeyCode.S)) {			// Move up, loop around bottom
 					
 					gRestartMaterial.renderer.material = mRestartMaterial[0];
 					transform.position = tQuit.transform.position;
@@ -162,7 +162,7 @@ public class PauseMenu : MonoBehaviour {
 			if (Time.realtimeSinceStartup > fLastTimeOfInput + fInputDelay) {
 				fLastTimeOfInput = Time.realtimeSinceStartup;
 				
-				if (fButtonMovement <= -fButtonSensitivity || Input.GetKey(KeyCode.S)) {			// Move up, loop around bottom
+				if (fButtonMovement <= -fButtonSensitivity || Input.GetKeyDown(KeyCode.S)) {			// Move up, loop around bottom
 					
 					gQuitMaterial.renderer.material = mQuitMaterial[0];
 					transform.position = tResume.transform.position;
