@@ -53,10 +53,10 @@ public static class Host
 		return "cannot read: " + sLine.Trim() + "\n";
 	}
 
-	// runs the frames, then says what they did: each event once, in order, with its count
+	// runs the frames, then says what they did (and what came before them, boot's events the first
+	// time): each event once, in order, with its count
 	static string Frames(int iFrames)
 	{
-		Engine.Log.Clear();
 		for (int f = 0; f < iFrames && !Engine.QuitRequested; f++)
 		{
 			Engine.Frame();
@@ -73,16 +73,20 @@ public static class Host
 		sb.AppendLine("scene " + Application.loadedLevel + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
 		foreach (string sEvent in order)
 			sb.AppendLine("  " + sEvent + (counts[sEvent] > 1 ? " x" + counts[sEvent] : ""));
+		Engine.Log.Clear();
 		return sb.ToString();
 	}
 
-	// what the screen shows: the visible objects and the last frame's labels
+	// what the screen shows: the enabled cameras, the visible objects and the last frame's labels
 	public static string Look()
 	{
 		var sb = new StringBuilder();
 		sb.AppendLine("scene " + Application.loadedLevel);
 		foreach (GameObject go in Engine.Objects)
 		{
+			Camera cam = go.camera;
+			if (go.active && cam != null && cam.enabled)
+				sb.AppendLine("  " + go.name + " camera at " + go.transform.position + " size " + cam.orthographicSize.ToString(CultureInfo.InvariantCulture));
 			Renderer r = go.renderer;
 			if (!go.active || r == null || !r.enabled) continue;
 			LineRenderer line = r as LineRenderer;
