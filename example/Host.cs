@@ -84,11 +84,12 @@ public static class Host
 		sb.AppendLine("scene " + Application.loadedLevel);
 		foreach (GameObject go in Engine.Objects)
 		{
+			if (!go.active) continue;
 			Camera cam = go.camera;
-			if (go.active && cam != null && cam.enabled)
+			if (cam != null && cam.enabled)
 				sb.AppendLine("  " + go.name + " camera at " + go.transform.position + " size " + cam.orthographicSize.ToString(CultureInfo.InvariantCulture));
 			Renderer r = go.renderer;
-			if (!go.active || r == null || !r.enabled) continue;
+			if (r == null || !r.enabled) continue;
 			LineRenderer line = r as LineRenderer;
 			sb.AppendLine("  " + go.name + " at " + go.transform.position + (r.material != null ? " " + r.material.name : "")
 				+ (line != null ? " line " + string.Join(" ", line.positions) : ""));
