@@ -110,6 +110,14 @@ public class GoalTests
 		Assert.Equal(100f, GameManager.fBestTimePerLevel[0], 1);
 		Assert.Equal("1:40", GameManager.sBestTimeToDisplay[0]);
 
+		// a second GameManager in a scene goes, and the progress and coin total stay
+		int iCoinsInGame = GameManager.iTotalCoinsInGame;
+		Scenes.Put<GameManager>(Scenes.Make("GameManager", null, 0, 0, 0, false));
+		Play.Frames(1);
+		Assert.Equal("1:40", GameManager.sBestTimeToDisplay[0]);
+		Assert.Equal("silver", GameManager.sTimeMedalPerLevel[0]);
+		Assert.Equal(iCoinsInGame, GameManager.iTotalCoinsInGame);
+
 		// gold, on a whole second: the "m:ss" of the goal's frame, not the frame before
 		Again();
 		Finish(5);

@@ -86,6 +86,9 @@ public class GameManager : MonoBehaviour
 	
 	void Start ()
 	{
+		// a second GameManager goes before it resets the progress kept so far
+		if (bCreated) { Destroy(gameObject); return; }
+
 		//Initializations
 		AnalyticsManager.registerEvent("LoadGame", "new game", "started", "v0.1");
 
