@@ -220,6 +220,10 @@ public class MapTests
 		Assert.Equal("YourMedal.mMedals4", Material("Medal"));
 		Assert.Equal("MedalScale.mBallStats2", Material("SilverStat"));
 		Assert.Equal(-1.5f, At("ChipHead").y, 3);
+		// fewest balls on the bronze count: Chip's head at the bronze medal
+		GameManager.iFewestBallsPerLevel[0] = 300;
+		Play.Frames(1);
+		Assert.Equal(-1f, At("ChipHead").y, 3);
 		Play.Type("tap A", "frames 2");
 		Assert.Equal("ModeSelect.mClipboard1", Material("Clipboard"));
 		Assert.True(Shows("ScoreStamp"));

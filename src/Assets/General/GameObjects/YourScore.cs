@@ -117,7 +117,7 @@ public class YourScore : MonoBehaviour {
 				                                          gChipHead.transform.position.z);
 			}
 			// Show that made bronze time but below gold
-			else if (fBestTime(iLevelIndex) < fBronzeTime(iLevelIndex) && fBestTime(iLevelIndex) > fGoldTime(iLevelIndex)) {
+			else if (fBestTime(iLevelIndex) <= fBronzeTime(iLevelIndex) && fBestTime(iLevelIndex) > fGoldTime(iLevelIndex)) {
 				fNormYourStats = NormalizeYourTime(iLevelIndex, fBestTime(iLevelIndex));
 				gChipHead.transform.position = new Vector3(gChipHead.transform.position.x,
 				                                          gTopScalePos.transform.position.y - fNormYourStats*fNormScaleLength,
@@ -139,7 +139,7 @@ public class YourScore : MonoBehaviour {
 				                                          gChipHead.transform.position.z);
 			}
 			// Show that made bronze time but below gold
-			else if (iBestBalls(iLevelIndex) < iBronzeBalls(iLevelIndex) && iBestBalls(iLevelIndex) > iGoldBalls(iLevelIndex)) {
+			else if (iBestBalls(iLevelIndex) <= iBronzeBalls(iLevelIndex) && iBestBalls(iLevelIndex) > iGoldBalls(iLevelIndex)) {
 				fNormYourStats = NormalizeYourBalls(iLevelIndex, iBestBalls(iLevelIndex));
 				gChipHead.transform.position = new Vector3(gChipHead.transform.position.x,
 				                                          medalScale.gMax.transform.position.y - fNormYourStats*medalScale.fNormScaleLength,
