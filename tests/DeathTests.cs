@@ -90,7 +90,7 @@ public class DeathTests
 
 		Play.Frames(25);
 		Assert.True(Play.Find("Jack").GetComponent<JackBehavior>().bPatrolRight);
-		Assert.Equal(180f, T("JackWalk").rotation.y);
+		Assert.Equal(1f, T("JackWalk").rotation.y, 3);
 
 		string sOut = Play.Type("frames 60");
 		Assert.Contains("sound BlockBreak2", sOut);
@@ -129,6 +129,12 @@ public class DeathTests
 		Assert.InRange(fRightmost, -107f, -105f);
 		Assert.True(bFaceReacts);
 		Assert.Equal(!charles.bPatrolRight, Shows("CharlesAnim.gButtonLeftStationary"));
+		// set not to charge and to lean, his patrol sprite tilts 30 degrees either way he faces
+		CharlesAnim anim = Play.Find("CharlesAnims").GetComponent<CharlesAnim>();
+		charles.bNoCharge = anim.bRotated = true;
+		Play.Frames(1);
+		Assert.Equal(Mathf.Cos(Mathf.PI / 6), (anim.pCharlesPatrol.transform.rotation * Vector3.up).y, 3);
+		charles.bNoCharge = anim.bRotated = false;
 
 		// turned at the door, the door out of the way: the throw hits his back
 		while (charles.bPatrolRight || T("Charles").position.x < -108) Play.Frames(1);
@@ -208,7 +214,7 @@ public class DeathTests
 		string sOut = Play.Type("hold A", "frames 20", "release A");
 		Assert.Contains("sound PlayerDeath", sOut);
 		Assert.DoesNotContain("sound Electricity", sOut);
-		Assert.Contains("external _gaq.push(['_trackEvent','Deaths','fell into pit','v0.1'])", sOut);
+		Assert.Contains("external _gaq.push(['_trackEvent','Deaths','killed by enemy','v0.1'])", sOut);
 		Assert.True(Shows("DeathScreen"));
 
 		// no checkpoint touched: back at the start
@@ -220,7 +226,7 @@ public class DeathTests
 		T("Chip").position = new Vector3(vCharles.x + 0.5f, vCharles.y + 3, 0);
 		sOut = Play.Type("frames 20");
 		Assert.Contains("sound PlayerDeath", sOut);
-		Assert.Contains("external _gaq.push(['_trackEvent','Deaths','fell into pit','v0.1'])", sOut);
+		Assert.Contains("external _gaq.push(['_trackEvent','Deaths','killed by enemy','v0.1'])", sOut);
 		Assert.True(Shows("DeathScreen"));
 		Assert.Equal(2, Chip.iDeaths);
 	}

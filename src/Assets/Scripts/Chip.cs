@@ -306,7 +306,7 @@ public class Chip : MonoBehaviour {
             GameManager.bRestartLevel = true;
 
             //counts deaths to be used in analytics and achievements
-            AnalyticsManager.registerEvent("Deaths", "fell into pit", "v0.1");
+            AnalyticsManager.registerEvent("Deaths", collision.gameObject.tag == "death" ? "fell into pit" : "killed by enemy", "v0.1");
             bPlayerDeath = true;
 
             //reset alien data

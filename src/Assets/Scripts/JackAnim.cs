@@ -37,7 +37,7 @@ public class JackAnim : MonoBehaviour {
 			gJackSleep.renderer.enabled = false;	
 		}
 		if (jackBehavior.bPatrolRight){
-			pJackWalk.transform.rotation = new Quaternion(0f,180f,0f,1f);
+			pJackWalk.transform.rotation = Quaternion.Euler(0f,180f,0f);
 			pJackSleep.transform.rotation = Quaternion.identity;
 		}
 		else if (!jackBehavior.bPatrolRight){

@@ -81,11 +81,11 @@ public class CharlesAnim : MonoBehaviour
 
 				if (charlesBehavior.bPatrolRight == true && bRotated == true) 
 				{
-					pCharlesPatrol.transform.rotation = new Quaternion (0, 180, 30, 1);
+					pCharlesPatrol.transform.rotation = Quaternion.Euler (0, 180, 30);
 				} 
 				else if (charlesBehavior.bPatrolRight == false && bRotated == true) 
 				{
-					pCharlesPatrol.transform.rotation = new Quaternion (0, 0, 30, 1);
+					pCharlesPatrol.transform.rotation = Quaternion.Euler (0, 0, 30);
 				}
 			}
 			else if (charlesBehavior.bNoCharge == false) 
