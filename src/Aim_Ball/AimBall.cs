@@ -119,8 +119,8 @@ public class AimBall : MonoBehaviour
 		
 		vNormal = hit.normal;
 		vNormal.Normalize(); //make it a unit vector.
-		fVecDot = Vector3.Dot (vNormal, tFirePos.transform.position);
-		vVecReflect =tFirePos.transform.position - 2 * vNormal * fVecDot;
+		fVecDot = Vector3.Dot (vNormal, vDeflectionRayDirection);
+		vVecReflect =vDeflectionRayDirection - 2 * vNormal * fVecDot;
 		
 		if(Physics.Raycast(tFireCollision.transform.position,  vVecReflect*100 , out hit2, Mathf.Infinity))
 		{

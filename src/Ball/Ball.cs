@@ -530,7 +530,7 @@ public class Ball : MonoBehaviour
 	{
 		
 		
-		if(!ChipBallLaunch.bExplosiveBallThrown && !bMultiball)
+		if(!bMultiball)
 		{
 			
 			if(ChipBallLaunch.bAimBallThrown)
@@ -633,7 +633,7 @@ public class Ball : MonoBehaviour
 			particles.ShowParticle(tExplosiveBallDeath, gameObject, .1f);
 			
 			//If the explodable ball is in space then trigger explosion when destroyed.
-			if(gBallExplode != null)
+			if(BallBoom != null)
 			{
 				BallBoom.rigidbody.isKinematic = false;
 			

@@ -55,7 +55,7 @@ public class ModeSelectArchive : MonoBehaviour {
 			
 			if(iLevelIndex >= 0) {
 				gModeHighlightPanel.renderer.enabled = true;
-				if(!Input.GetButtonDown("Fire3")) {
+				if(!Input.GetButtonDown("Fire3") && !Input.GetKeyDown(KeyCode.L)) {
 					
 					if(iFrameNumber % 10 == 0) {
 						gModeHighlightPanel.transform.position = gModeHighlightLocation[i].transform.position;	
@@ -75,7 +75,7 @@ public class ModeSelectArchive : MonoBehaviour {
 								transitionWipe.bTimer = true;
 							}
 						} else if(i == 1) {
-							if(fButtonMovement < -fButtonSensitivity || Input.GetKeyDown(KeyCode.D)) {
+							if(fButtonMovement < -fButtonSensitivity || Input.GetKeyDown(KeyCode.A)) {
 								sounds.FrontEndClick();
 								i = 0;
 							} else if(Input.GetButtonDown("Jump")) {
