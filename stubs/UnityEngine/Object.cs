@@ -264,7 +264,7 @@ namespace UnityEngine
 		// euler degrees about the object's own axes, z then x then y as in Unity
 		public void Rotate(Vector3 euler)
 		{
-			rotation = rotation * Quaternion.AngleAxis(euler.y, Vector3.up) * Quaternion.AngleAxis(euler.x, Vector3.right) * Quaternion.AngleAxis(euler.z, Vector3.forward);
+			rotation = rotation * Quaternion.Euler(euler.x, euler.y, euler.z);
 		}
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
