@@ -20,7 +20,7 @@ public class DeathSparks : MonoBehaviour
 		
 	void Update () 
 	{
-		iRandom = (Mathf.RoundToInt(Random.Range(0, 100)));
+		iRandom = Random.Range(0, 100);
 		
 		if (iRandom % iFrequencyLeft == 0)
 		{

@@ -389,7 +389,7 @@ public class LevelSelect : MonoBehaviour {
         bool bFound = false;
         while (!bFound) {
             if (iIndex < array.Length) {
-                if (array[iIndex] == (Object)obj)
+                if (array[iIndex] == obj)
                     bFound = true;
                 else
                     iIndex++;

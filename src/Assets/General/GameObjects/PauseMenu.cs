@@ -55,8 +55,8 @@ public class PauseMenu : MonoBehaviour {
 	public static bool bQuit = false;
 	public static bool bPause = false;
 	
-	private float fButtonSensitivity = (float)0.5;			// This number times timeScale = speed of moving between pause text options
-	private float fInputDelay = (float)0.25;				// Amount of time per pause menu button switch to allow animation to catch up
+	private float fButtonSensitivity = 0.5f;			// This number times timeScale = speed of moving between pause text options
+	private float fInputDelay = 0.25f;				// Amount of time per pause menu button switch to allow animation to catch up
 	
 	// Use this for initialization
 	void Start () {
@@ -103,7 +103,7 @@ public class PauseMenu : MonoBehaviour {
 		if (transform.position.y == tResume.transform.position.y) {
 
 			gResumeMaterial.renderer.material = mResumeMaterial[1];
-			gResumeMaterial.transform.position = new Vector3 (gResumeMaterial.transform.position.x + (float)1.3, gResumeMaterial.transform.position.y, gResumeMaterial.transform.position.z);
+			gResumeMaterial.transform.position = new Vector3 (gResumeMaterial.transform.position.x + 1.3f, gResumeMaterial.transform.position.y, gResumeMaterial.transform.position.z);
 			
 			// Moving button up
 			if (Time.realtimeSinceStartup > fLastTimeOfInput + fInputDelay) {
@@ -129,7 +129,7 @@ public class PauseMenu : MonoBehaviour {
 		else if (transform.position.y == tRestart.transform.position.y) {
 
 			gRestartMaterial.renderer.material = mRestartMaterial[1];
-			gRestartMaterial.transform.position = new Vector3 (gRestartMaterial.transform.position.x + (float)1.7, gRestartMaterial.transform.position.y, gRestartMaterial.transform.position.z);
+			gRestartMaterial.transform.position = new Vector3 (gRestartMaterial.transform.position.x + 1.7f, gRestartMaterial.transform.position.y, gRestartMaterial.transform.position.z);
 
 			if (Time.realtimeSinceStartup > fLastTimeOfInput + fInputDelay) {
 				fLastTimeOfInput = Time.realtimeSinceStartup;
@@ -157,7 +157,7 @@ public class PauseMenu : MonoBehaviour {
 		else if (transform.position.y == tQuit.transform.position.y) {
 
 			gQuitMaterial.renderer.material = mQuitMaterial[1];
-			gQuitMaterial.transform.position = new Vector3 (gQuitMaterial.transform.position.x + (float)1.7, gQuitMaterial.transform.position.y, gQuitMaterial.transform.position.z);
+			gQuitMaterial.transform.position = new Vector3 (gQuitMaterial.transform.position.x + 1.7f, gQuitMaterial.transform.position.y, gQuitMaterial.transform.position.z);
 
 			if (Time.realtimeSinceStartup > fLastTimeOfInput + fInputDelay) {
 				fLastTimeOfInput = Time.realtimeSinceStartup;

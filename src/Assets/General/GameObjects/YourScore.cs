@@ -16,7 +16,7 @@ public class YourScore : MonoBehaviour {
 	[System.NonSerialized]
 	public int iLevelIndex;
 	[System.NonSerialized]
-	public float fNormYourStats = (float)9999.99;
+	public float fNormYourStats = 9999.99f;
 
 	public GameObject gBestScoreTextPos;
 	public GameObject gCoinScoreTextPos;
@@ -39,7 +39,7 @@ public class YourScore : MonoBehaviour {
 			Vector3 vCoinsText = Camera.main.WorldToScreenPoint(gCoinScoreTextPos.transform.position);
 
 			if (ModeSelect.bTimedMode == true && GameManager.bTimedModeCompleted[iLevelIndex] == true) {			
-				GUI.Label(new Rect(vScoreText.x, vScoreText.y, 50, 10), GameManager.sBestTimeToDisplay[iLevelIndex].ToString(), guiRubberStampSkin.GetStyle("label"));					
+				GUI.Label(new Rect(vScoreText.x, vScoreText.y, 50, 10), GameManager.sBestTimeToDisplay[iLevelIndex], guiRubberStampSkin.GetStyle("label"));					
 			}
 			else if (ModeSelect.bTimedMode == false && GameManager.bBallsModeCompleted[iLevelIndex] == true) {
 				GUI.Label(new Rect(vScoreText.x, vScoreText.y, 50, 10), iBestBalls(iLevelIndex).ToString(), guiRubberStampSkin.GetStyle("label"));
@@ -54,7 +54,7 @@ public class YourScore : MonoBehaviour {
 			gArrow.renderer.enabled = false;
 		}
 		else {
-			transform.position = new Vector3(gModePanelPos.transform.position.x + (float)0.5, transform.position.y, transform.position.z);
+			transform.position = new Vector3(gModePanelPos.transform.position.x + 0.5f, transform.position.y, transform.position.z);
 
 			ShowObjects(ModeSelect.bShowObjects);
 
