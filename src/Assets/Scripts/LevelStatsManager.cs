@@ -13,9 +13,9 @@ public class LevelStatsManager : MonoBehaviour {
 	
 	
 	void Start () {
-		TimeModeStats = new float [6,3];
-		BallModeStats = new int [6,3];
-		ChipCoinStats = new int [6];
+		TimeModeStats = new float [GameManager.NUMBEROFLEVELS,NUMBEROFMEDALS];
+		BallModeStats = new int [GameManager.NUMBEROFLEVELS,NUMBEROFMEDALS];
+		ChipCoinStats = new int [GameManager.NUMBEROFLEVELS];
 		
 		SetLevel1Stats();
 		SetLevel2Stats();
@@ -41,13 +41,13 @@ public class LevelStatsManager : MonoBehaviour {
 	{	
 		int LevelIndex = 0;
 		
-		TimeModeStats [LevelIndex,0] = 60f;		//gold	: 1 minutes
-		TimeModeStats [LevelIndex,1] = 300 ;	//silver: 5 minutes
-		TimeModeStats [LevelIndex,2] = 1200;	//bronze: 20 minutes
+		TimeModeStats [LevelIndex,GOLD] = 60f;		//gold	: 1 minutes
+		TimeModeStats [LevelIndex,SILVER] = 300 ;	//silver: 5 minutes
+		TimeModeStats [LevelIndex,BRONZE] = 1200;	//bronze: 20 minutes
 		
-		BallModeStats [LevelIndex,0] = 25;		//gold
-		BallModeStats [LevelIndex,1] = 75;		//silver
-		BallModeStats [LevelIndex,2] = 300;		//bronze
+		BallModeStats [LevelIndex,GOLD] = 25;		//gold
+		BallModeStats [LevelIndex,SILVER] = 75;		//silver
+		BallModeStats [LevelIndex,BRONZE] = 300;		//bronze
 		
 		ChipCoinStats [LevelIndex] = 5;			//max chip coins
 		
@@ -57,13 +57,13 @@ public class LevelStatsManager : MonoBehaviour {
 	{	
 		int LevelIndex = 1;
 		
-		TimeModeStats [LevelIndex,0] = 120f;	
-		TimeModeStats [LevelIndex,1] = 360 ;	
-		TimeModeStats [LevelIndex,2] = 1200;	
+		TimeModeStats [LevelIndex,GOLD] = 120f;	
+		TimeModeStats [LevelIndex,SILVER] = 360 ;	
+		TimeModeStats [LevelIndex,BRONZE] = 1200;	
 		
-		BallModeStats [LevelIndex,0] = 25;		
-		BallModeStats [LevelIndex,1] = 75;		
-		BallModeStats [LevelIndex,2] = 300;		
+		BallModeStats [LevelIndex,GOLD] = 25;		
+		BallModeStats [LevelIndex,SILVER] = 75;		
+		BallModeStats [LevelIndex,BRONZE] = 300;		
 		
 		ChipCoinStats [LevelIndex] = 6;			
 		
@@ -73,13 +73,13 @@ public class LevelStatsManager : MonoBehaviour {
 	{	
 		int LevelIndex = 2;
 		
-		TimeModeStats [LevelIndex,0] = 120f;	
-		TimeModeStats [LevelIndex,1] = 300 ;	
-		TimeModeStats [LevelIndex,2] = 1200;	
+		TimeModeStats [LevelIndex,GOLD] = 120f;	
+		TimeModeStats [LevelIndex,SILVER] = 300 ;	
+		TimeModeStats [LevelIndex,BRONZE] = 1200;	
 		
-		BallModeStats [LevelIndex,0] = 25;		
-		BallModeStats [LevelIndex,1] = 50;		
-		BallModeStats [LevelIndex,2] = 300;		
+		BallModeStats [LevelIndex,GOLD] = 25;		
+		BallModeStats [LevelIndex,SILVER] = 50;		
+		BallModeStats [LevelIndex,BRONZE] = 300;		
 		
 		ChipCoinStats [LevelIndex] = 7;			
 		
@@ -89,13 +89,13 @@ public class LevelStatsManager : MonoBehaviour {
 	{	
 		int LevelIndex = 3;
 		
-		TimeModeStats [LevelIndex,0] = 180f;	
-		TimeModeStats [LevelIndex,1] = 360 ;	
-		TimeModeStats [LevelIndex,2] = 1200;	
+		TimeModeStats [LevelIndex,GOLD] = 180f;	
+		TimeModeStats [LevelIndex,SILVER] = 360 ;	
+		TimeModeStats [LevelIndex,BRONZE] = 1200;	
 		
-		BallModeStats [LevelIndex,0] = 50;		
-		BallModeStats [LevelIndex,1] = 75;		
-		BallModeStats [LevelIndex,2] = 300;		
+		BallModeStats [LevelIndex,GOLD] = 50;		
+		BallModeStats [LevelIndex,SILVER] = 75;		
+		BallModeStats [LevelIndex,BRONZE] = 300;		
 		
 		ChipCoinStats [LevelIndex] = 8;			
 		
@@ -105,13 +105,13 @@ public class LevelStatsManager : MonoBehaviour {
 	{	
 		int LevelIndex = 4;
 		
-		TimeModeStats [LevelIndex,0] = 120f;	
-		TimeModeStats [LevelIndex,1] = 360 ;	
-		TimeModeStats [LevelIndex,2] = 1200;	
+		TimeModeStats [LevelIndex,GOLD] = 120f;	
+		TimeModeStats [LevelIndex,SILVER] = 360 ;	
+		TimeModeStats [LevelIndex,BRONZE] = 1200;	
 		
-		BallModeStats [LevelIndex,0] = 25;		
-		BallModeStats [LevelIndex,1] = 50;		
-		BallModeStats [LevelIndex,2] = 300;		
+		BallModeStats [LevelIndex,GOLD] = 25;		
+		BallModeStats [LevelIndex,SILVER] = 50;		
+		BallModeStats [LevelIndex,BRONZE] = 300;		
 		
 		ChipCoinStats [LevelIndex] = 9;			
 		
@@ -121,13 +121,13 @@ public class LevelStatsManager : MonoBehaviour {
 	{	
 		int LevelIndex = 5;
 		
-		TimeModeStats [LevelIndex,0] = 240f;	
-		TimeModeStats [LevelIndex,1] = 480 ;	
-		TimeModeStats [LevelIndex,2] = 1200;	
+		TimeModeStats [LevelIndex,GOLD] = 240f;	
+		TimeModeStats [LevelIndex,SILVER] = 480 ;	
+		TimeModeStats [LevelIndex,BRONZE] = 1200;	
 		
-		BallModeStats [LevelIndex,0] = 50;		
-		BallModeStats [LevelIndex,1] = 75;		
-		BallModeStats [LevelIndex,2] = 300;		
+		BallModeStats [LevelIndex,GOLD] = 50;		
+		BallModeStats [LevelIndex,SILVER] = 75;		
+		BallModeStats [LevelIndex,BRONZE] = 300;		
 		
 		ChipCoinStats [LevelIndex] = 10;			
 		

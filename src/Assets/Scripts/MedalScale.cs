@@ -76,13 +76,13 @@ public class MedalScale : MonoBehaviour {
 	
 	void GetLevelStats(bool bTimedMode) {
 		if(bTimedMode) {
-			fGoldStat = LevelStatsManager.TimeModeStats[iLevelIndex,0]/60f;
-			fSilverStat = LevelStatsManager.TimeModeStats[iLevelIndex,1]/60f;
-			fBronzeStat = LevelStatsManager.TimeModeStats[iLevelIndex,2]/60f;
+			fGoldStat = LevelStatsManager.TimeModeStats[iLevelIndex,LevelStatsManager.GOLD]/60f;
+			fSilverStat = LevelStatsManager.TimeModeStats[iLevelIndex,LevelStatsManager.SILVER]/60f;
+			fBronzeStat = LevelStatsManager.TimeModeStats[iLevelIndex,LevelStatsManager.BRONZE]/60f;
 		}else if (!bTimedMode) {
-			fGoldStat = LevelStatsManager.BallModeStats[iLevelIndex,0];
-			fSilverStat = LevelStatsManager.BallModeStats[iLevelIndex,1];
-			fBronzeStat = LevelStatsManager.BallModeStats[iLevelIndex,2];
+			fGoldStat = LevelStatsManager.BallModeStats[iLevelIndex,LevelStatsManager.GOLD];
+			fSilverStat = LevelStatsManager.BallModeStats[iLevelIndex,LevelStatsManager.SILVER];
+			fBronzeStat = LevelStatsManager.BallModeStats[iLevelIndex,LevelStatsManager.BRONZE];
 		}
 	}
 	

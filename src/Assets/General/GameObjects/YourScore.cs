@@ -79,15 +79,15 @@ public class YourScore : MonoBehaviour {
 	}
 		
 	public float fBronzeTime(int iLevelIndex) {
-		return LevelStatsManager.TimeModeStats[iLevelIndex, 2]; 	// 0 is gold, 1 is silver, 2 is bronze
+		return LevelStatsManager.TimeModeStats[iLevelIndex, LevelStatsManager.BRONZE];
 	}
 
 	public float fGoldTime(int iLevelIndex) {
-		return LevelStatsManager.TimeModeStats[iLevelIndex, 0]; 	// 0 is gold, 1 is silver, 2 is bronze
+		return LevelStatsManager.TimeModeStats[iLevelIndex, LevelStatsManager.GOLD];
 	}
 
 	public float NormalizeYourTime(int iLevelIndex, float fScore) {
-		return ((fScore - LevelStatsManager.TimeModeStats[iLevelIndex, 0])/60f/medalScale.fScaleLength);
+		return ((fScore - LevelStatsManager.TimeModeStats[iLevelIndex, LevelStatsManager.GOLD])/60f/medalScale.fScaleLength);
 	}
 	
 	public int iBestBalls(int iLevelIndex) {
@@ -95,15 +95,15 @@ public class YourScore : MonoBehaviour {
 	}
 	
 	public int iBronzeBalls(int iLevelIndex) {
-		return LevelStatsManager.BallModeStats[iLevelIndex, 2]; 	// 0 is gold, 1 is silver, 2 is bronze
+		return LevelStatsManager.BallModeStats[iLevelIndex, LevelStatsManager.BRONZE];
 	}
 
 	public int iGoldBalls(int iLevelIndex) {
-		return LevelStatsManager.BallModeStats[iLevelIndex, 0]; 	// 0 is gold, 1 is silver, 2 is bronze
+		return LevelStatsManager.BallModeStats[iLevelIndex, LevelStatsManager.GOLD];
 	}
 
 	public float NormalizeYourBalls(int iLevelIndex, int iScore) {
-		return ((iScore - LevelStatsManager.BallModeStats[iLevelIndex, 0])/medalScale.fScaleLength);
+		return ((iScore - LevelStatsManager.BallModeStats[iLevelIndex, LevelStatsManager.GOLD])/medalScale.fScaleLength);
 	}
 
 	// Update chip head position

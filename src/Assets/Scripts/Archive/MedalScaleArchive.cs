@@ -137,13 +137,13 @@ public class MedalScaleArchive : MonoBehaviour {
 	}
 	
 	void GetLevelStats() {
-		fGoldTime = LevelStatsManager.TimeModeStats[iLevelIndex,0];
-		fSilverTime = LevelStatsManager.TimeModeStats[iLevelIndex,1];
-		fBronzeTime = LevelStatsManager.TimeModeStats[iLevelIndex,2];
+		fGoldTime = LevelStatsManager.TimeModeStats[iLevelIndex,LevelStatsManager.GOLD];
+		fSilverTime = LevelStatsManager.TimeModeStats[iLevelIndex,LevelStatsManager.SILVER];
+		fBronzeTime = LevelStatsManager.TimeModeStats[iLevelIndex,LevelStatsManager.BRONZE];
 		
-		iGoldBalls = LevelStatsManager.BallModeStats[iLevelIndex,0];
-		iSilverBalls = LevelStatsManager.BallModeStats[iLevelIndex,1];
-		iBronzeBalls = LevelStatsManager.BallModeStats[iLevelIndex,2];
+		iGoldBalls = LevelStatsManager.BallModeStats[iLevelIndex,LevelStatsManager.GOLD];
+		iSilverBalls = LevelStatsManager.BallModeStats[iLevelIndex,LevelStatsManager.SILVER];
+		iBronzeBalls = LevelStatsManager.BallModeStats[iLevelIndex,LevelStatsManager.BRONZE];
 	}
 	
 	void NormalizeLevelStats() {
