@@ -24,7 +24,7 @@ public static partial class Scenes
 		// the time or balls box before the LevelManager, which reads its "m:ss" on the goal's frame;
 		// the bonus stands for level 2, as its LevelManager records it for the map
 		Put<ModeBox>(Make("ModeBox", null, 0, FLOOR + 60, 0, false));
-		Put<LevelManager>(Make("LevelManager", "levelManager", 0, FLOOR + 60, 0, false), c => { c.iLevelIndex = bBonus ? 2 : iIndex - 5; c.bBonusLevel = bBonus; });
+		Put<LevelManager>(Make("LevelManager", "levelManager", 0, FLOOR + 60, 0, false), c => { c.iLevelIndex = bBonus ? 2 : iIndex - GameManager.LEVELSCENEOFFSET; c.bBonusLevel = bBonus; });
 
 		// walls, floor, ceiling and the ledge
 		Solid("LeftWall", null, -172, -170, FLOOR, FLOOR + 40);
@@ -51,7 +51,7 @@ public static partial class Scenes
 		if (!bBonus)
 		{
 			// coins, as many as the level counts, then the aim and explosive ball pickups
-			int iCoins = LevelStatsManager.ChipCoinStats != null ? LevelStatsManager.ChipCoinStats[iIndex - 5] : 5;
+			int iCoins = LevelStatsManager.ChipCoinStats != null ? LevelStatsManager.ChipCoinStats[iIndex - GameManager.LEVELSCENEOFFSET] : 5;
 			for (int i = 0; i < iCoins; i++)
 			{
 				GameObject gCoin = Make("Coin" + (i + 1), "coin", 6 + 2 * i, FLOOR + 2);
@@ -121,7 +121,7 @@ public static partial class Scenes
 			Crate("Crate1", -33);
 			Crate("Crate2", -36);
 			Solid("BonusDeath", "bonusDeath", 44, 46, FLOOR, FLOOR + 3);
-			Put<BonusLevelManager>(Make("BonusLevelManager", null, 0, FLOOR + 60, 0, false), c => c.iLevelIndex = iIndex - 5);
+			Put<BonusLevelManager>(Make("BonusLevelManager", null, 0, FLOOR + 60, 0, false), c => c.iLevelIndex = iIndex - GameManager.LEVELSCENEOFFSET);
 			Put<BlockHitCount>(Make("BlockHitCount", null, 0, FLOOR + 60, 0, false), c => c.gYourStatsPos = Make("YourStatsPos", null, -20, FLOOR + 30, 0, false));
 		}
 		chip.gJacks = gJacks;

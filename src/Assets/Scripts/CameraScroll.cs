@@ -47,8 +47,8 @@ public class CameraScroll: MonoBehaviour {
         sounds = gSounds.gameObject.GetComponent("Sounds") as Sounds;
 
         //set front end music volumes.
-        W1music.volume = 0.4f;
-        W2music.volume = 0.4f;
+        W1music.volume = Sounds.MUSICVOLUME;
+        W2music.volume = Sounds.MUSICVOLUME;
 
         bPlayMusic = false;
         sounds.asLevelSelectMusic.audio.mute = true;
@@ -88,7 +88,7 @@ public class CameraScroll: MonoBehaviour {
                     {
                         W1music.audio.mute = false;
                         W2music.audio.mute = true;
-                        W1music.volume = 0.4f;
+                        W1music.volume = Sounds.MUSICVOLUME;
                         W1music.audio.Play();
                     }
                 }

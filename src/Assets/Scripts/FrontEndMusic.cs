@@ -27,7 +27,7 @@ public class FrontEndMusic : MonoBehaviour
             fFade = sounds.asFrontMusic.volume;
         }
         
-        if(Application.loadedLevel >= 5 && Application.loadedLevel < 12)
+        if(Application.loadedLevel >= GameManager.LEVELSCENEOFFSET && Application.loadedLevel < 12)
         {
             i = 0;
         }

@@ -14,7 +14,7 @@ public class LevelSelectMusic : MonoBehaviour
 			
 		DontDestroyOnLoad(gameObject);
         
-        sounds.asLevelSelectMusic.volume = 0.4f;
+        sounds.asLevelSelectMusic.volume = Sounds.MUSICVOLUME;
         fFade = sounds.asLevelSelectMusic.volume;
         sounds.asLevelSelectMusic.audio.mute = false;
 	}
@@ -25,7 +25,7 @@ public class LevelSelectMusic : MonoBehaviour
         {
             if(Application.loadedLevel != 1 && Application.isLoadingLevel == true)
             {
-                sounds.asLevelSelectMusic.volume = 0.4f;
+                sounds.asLevelSelectMusic.volume = Sounds.MUSICVOLUME;
                 fFade = sounds.asLevelSelectMusic.volume;
                 i = 0;
                 LevelSelect.bLevelLoad = false;
