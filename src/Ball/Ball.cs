@@ -32,7 +32,7 @@ public class Ball : MonoBehaviour
 	
 	
 	public GameObject gBallExplode;
-	private GameObject BallBoom;
+	private GameObject gBallBoom;
 	
 	public bool bMultiball;
 	
@@ -223,7 +223,7 @@ public class Ball : MonoBehaviour
 			//This will be the destination of the explosion Center
 			vBallEnd = new Vector3 (transform.position.x, transform.position.y, transform.position.z - 2f); 
 			//Get the explodable ball object
-			BallBoom = GameObject.FindWithTag("ballExplosion");
+			gBallBoom = GameObject.FindWithTag("ballExplosion");
 			
 			
 			//If the ball has been hit more than our limit for the ball, destroy it.
@@ -633,13 +633,13 @@ public class Ball : MonoBehaviour
 			particles.ShowParticle(tExplosiveBallDeath, gameObject, .1f);
 			
 			//If the explodable ball is in space then trigger explosion when destroyed.
-			if(BallBoom != null)
+			if(gBallBoom != null)
 			{
-				BallBoom.rigidbody.isKinematic = false;
+				gBallBoom.rigidbody.isKinematic = false;
 			
 				//Place the explodable ball in the center of the divider ball sphere.
-				BallBoom.transform.position = vBallEnd;
-				BallBoom.collider.isTrigger = false;
+				gBallBoom.transform.position = vBallEnd;
+				gBallBoom.collider.isTrigger = false;
 			
 				//Diable the ballexplode again.
 				ChipBallLaunch.bExplosiveBallThrown = false;

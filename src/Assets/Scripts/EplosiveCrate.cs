@@ -12,7 +12,7 @@ public class EplosiveCrate : MonoBehaviour {
     public Vector3 vCrateStart;
     public bool bCrateDelay = false;
     public float fCratetoCrate = 0.0f;
-    Explosion bExplosionInstance;
+    Explosion explosionInstance;
     private int iFrame = 0;
     public float fBlockDeathTimerBoom = 1.0f;
     private int i = 0;
@@ -42,7 +42,7 @@ public class EplosiveCrate : MonoBehaviour {
 
     //explosion for if gameobject is hit from a standard crate.
     public void doExplosion() {
-        bExplosionInstance = gExplode.GetComponent("Explosion") as Explosion;
+        explosionInstance = gExplode.GetComponent("Explosion") as Explosion;
 
         if (!bCrateDelay) {
             sounds.ExplosiveBlockHit();
@@ -51,7 +51,7 @@ public class EplosiveCrate : MonoBehaviour {
             if (gExplode != null) {
                 gExplode.rigidbody.isKinematic = false;
                 gExplode.transform.position = vCrateStart;
-                bExplosionInstance.bExplode = true;
+                explosionInstance.bExplode = true;
             }
             Destroy(this.gameObject);
         }
@@ -68,7 +68,7 @@ public class EplosiveCrate : MonoBehaviour {
                     if (gExplode != null) {
                         gExplode.rigidbody.isKinematic = false;
                         gExplode.transform.position = vCrateStart;
-                        bExplosionInstance.bExplode = true;
+                        explosionInstance.bExplode = true;
                     }
                     Destroy(this.gameObject);
                 }
@@ -80,7 +80,7 @@ public class EplosiveCrate : MonoBehaviour {
                 if (gExplode != null) {
                     gExplode.rigidbody.isKinematic = false;
                     gExplode.transform.position = vCrateStart;
-                    bExplosionInstance.bExplode = true;
+                    explosionInstance.bExplode = true;
                 }
                 Destroy(this.gameObject);
             }

@@ -45,8 +45,8 @@ public class Explosion : MonoBehaviour {
             else if (collision.gameObject.tag == "multiBallBlock")
             {
                 collision.collider.isTrigger = true;
-                MultiBallBlock gMultiBallBlock = collision.gameObject.GetComponent("MultiBallBlock") as MultiBallBlock;
-                gMultiBallBlock.bMultiBallGo = true;
+                MultiBallBlock multiBallBlock = collision.gameObject.GetComponent("MultiBallBlock") as MultiBallBlock;
+                multiBallBlock.bMultiBallGo = true;
             }
             else
                 Destroy(this.gameObject);
@@ -56,13 +56,13 @@ public class Explosion : MonoBehaviour {
 
     void HitExplosiveBlock(Collision collision) {
 
-        EplosiveCrate gEplosiveCrate = collision.gameObject.GetComponent("EplosiveCrate") as EplosiveCrate;
+        EplosiveCrate eplosiveCrate = collision.gameObject.GetComponent("EplosiveCrate") as EplosiveCrate;
         sounds.ExplosiveBlockHit();
 
-        if (gEplosiveCrate != null) {
-            gEplosiveCrate.bCrateDelay = true;
-            gEplosiveCrate.doExplosion();
-            gEplosiveCrate.fCratetoCrate = Time.time;
+        if (eplosiveCrate != null) {
+            eplosiveCrate.bCrateDelay = true;
+            eplosiveCrate.doExplosion();
+            eplosiveCrate.fCratetoCrate = Time.time;
             Destroy(this.gameObject);
         }
     }
@@ -79,15 +79,15 @@ public class Explosion : MonoBehaviour {
     }
 
     void HitStrongBlock(Collision collision) {
-        StrongBlock gStrongBlock = collision.gameObject.GetComponent("StrongBlock") as StrongBlock;
-        gStrongBlock.iStrongBlockLives--;
+        StrongBlock strongBlock = collision.gameObject.GetComponent("StrongBlock") as StrongBlock;
+        strongBlock.iStrongBlockLives--;
         particles.ShowParticle(tBlockHit, collision.gameObject, 0.3f);
 
-        if (gStrongBlock.iStrongBlockLives > 0) {
+        if (strongBlock.iStrongBlockLives > 0) {
             sounds.StrongBlockHit2();
         }
 
-        if (gStrongBlock.iStrongBlockLives <= 0) {
+        if (strongBlock.iStrongBlockLives <= 0) {
             sounds.BlockBreak2();
             Destroy(collision.gameObject);
         }

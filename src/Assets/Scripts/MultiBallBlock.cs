@@ -39,17 +39,17 @@ public class MultiBallBlock : MonoBehaviour {
         foreach (GameObject gBall in gBalls)
         {
             gBall.gameObject.active = true;
-            Ball gBallA = gBall.gameObject.GetComponent("Ball") as Ball;
-            Rigidbody gRigidbody = gBall.gameObject.GetComponent("Rigidbody") as Rigidbody;
-            gBallA.bBallDeath = false;
-            if (gBallA.iBallDirection == 1)
-                gRigidbody.velocity = new Vector3(30f, 30f, 30f);
-            else if (gBallA.iBallDirection == 2)
-                gRigidbody.velocity = new Vector3(-30f, 30f, 30f);
-            else if (gBallA.iBallDirection == 3)
-                gRigidbody.velocity = new Vector3(30f, -30f, 30f);
-            else if (gBallA.iBallDirection == 4)
-                gRigidbody.velocity = new Vector3(-30f, -30f, 30f);
+            Ball ball = gBall.gameObject.GetComponent("Ball") as Ball;
+            Rigidbody rBall = gBall.gameObject.GetComponent("Rigidbody") as Rigidbody;
+            ball.bBallDeath = false;
+            if (ball.iBallDirection == 1)
+                rBall.velocity = new Vector3(30f, 30f, 30f);
+            else if (ball.iBallDirection == 2)
+                rBall.velocity = new Vector3(-30f, 30f, 30f);
+            else if (ball.iBallDirection == 3)
+                rBall.velocity = new Vector3(30f, -30f, 30f);
+            else if (ball.iBallDirection == 4)
+                rBall.velocity = new Vector3(-30f, -30f, 30f);
         }
     }
 }

@@ -9,17 +9,17 @@ public class WetCement : MonoBehaviour {
 		bWetCement = false;
 		bWetCementSlowMovement = false;
 	}
-	void OnTriggerEnter(Collider slow) {
-		if (slow.gameObject.tag == "feet") {	
+	void OnTriggerEnter(Collider collision) {
+		if (collision.gameObject.tag == "feet") {	
 			bWetCementSlowMovement = true;
 		}
-		if (slow.gameObject.tag == "ball") {	
+		if (collision.gameObject.tag == "ball") {	
 			bWetCement = true;
 		}
 	}
 	
-	void OnTriggerExit(Collider slow) {
-		if (slow.gameObject.tag == "feet") {	
+	void OnTriggerExit(Collider collision) {
+		if (collision.gameObject.tag == "feet") {	
 			bWetCementSlowMovement = false;
 		}
 	}
