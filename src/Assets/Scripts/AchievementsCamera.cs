@@ -31,7 +31,7 @@ public class AchievementsCamera : MonoBehaviour {
                 this.transform.position = new Vector3(gMainCamera.transform.position.x, gMainCamera.transform.position.y, -20);
             }
 
-            camera.orthographicSize = 20; ;
+            camera.orthographicSize = 20;
         }
     }
 }

@@ -34,6 +34,6 @@ public class HUDCamera : MonoBehaviour {
             gameObject.active = false;
         }
 
-        camera.orthographicSize = 20; ;
+        camera.orthographicSize = 20;
     }
 }

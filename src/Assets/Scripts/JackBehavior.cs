@@ -116,9 +116,6 @@ public Transform tJackDeath;
 			gJackAnims.gameObject.SetActiveRecursively(true);
 			enemyTrigger.bCharlesDead = false;
 			bTriggerOn = false;
-			i = 0;
-			j = 0;
-			k = 0;
 		}
 		if (bGrounded){ 
 			jackArms.bKillBlock = false;	

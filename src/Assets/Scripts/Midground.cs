@@ -20,16 +20,14 @@ public class Midground : MonoBehaviour {
 		Vector3 vMoveLeft;
 			if (ChipMovement.fMovement > 0.1f && ChipMovement.fSpeed > 0) {
 			
-			Vector3 vTarget = tTarget.position;
-			vMoveRight = new Vector3(vTarget.x + fOnXAxis,tTarget.position.y,transform.position.z);
+			vMoveRight = new Vector3(tTarget.position.x + fOnXAxis,tTarget.position.y,transform.position.z);
 			transform.position = Vector3.Lerp(transform.position, vMoveRight, Time.deltaTime * fTimetoMove);
 			
 		}
 		
 			else if (ChipMovement.fMovement < -0.1f && ChipMovement.fSpeed > 0) {
 			
-			vMoveLeft = tTarget.position;
-			vMoveLeft = new Vector3(vMoveLeft.x - fOnXAxis,tTarget.position.y,transform.position.z);
+			vMoveLeft = new Vector3(tTarget.position.x - fOnXAxis,tTarget.position.y,transform.position.z);
 			transform.position = Vector3.Lerp(transform.position, vMoveLeft, Time.deltaTime * fTimetoMove);
 		}
 		

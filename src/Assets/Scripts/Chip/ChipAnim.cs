@@ -290,7 +290,7 @@ public class ChipAnim : MonoBehaviour {
 			if (!bWalking){
 				HideAnim(gChipWalkBody);
 				HideAnim(gChipWalkArm);
-				if (!bJumping && !bHanging && !bHanging && !bDying && !bWinning){
+				if (!bJumping && !bHanging && !bDying && !bWinning){
 					ShowBody();
 					if (!bThrowing){
 						ShowArm();

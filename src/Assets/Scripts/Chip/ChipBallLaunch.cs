@@ -45,7 +45,6 @@ public class ChipBallLaunch : MonoBehaviour
 		iBallsUsed = 0;
 		gSounds = GameObject.FindWithTag("soundsGO"); sounds = gSounds.gameObject.GetComponent("Sounds") as Sounds;
 		bExplosiveBallThrown = false;
-		bExplosiveBallThrown = false;
 		vBallSpeed = new Vector3(1, 1, 1);
 		iAimBalls = 0;
 		iExplosiveBalls = 0;
@@ -132,8 +131,7 @@ public class ChipBallLaunch : MonoBehaviour
 		}
 		
 		else if (bThrowBall && !bBallExplode || bThrowAimBall){
-			Vector3 vFirePos = tFirePos.transform.position; 
-			Rigidbody rBallInstance = (Rigidbody)Instantiate(rBallOriginal, vFirePos, Quaternion.identity);	
+			Rigidbody rBallInstance = (Rigidbody)Instantiate(rBallOriginal, tFirePos.transform.position, Quaternion.identity);	
 				
 			ball = rBallInstance.gameObject.GetComponent("Ball") as Ball;
 			
@@ -193,8 +191,7 @@ public class ChipBallLaunch : MonoBehaviour
 		if (bThrowBall && bBallExplode){
 			bThrowBall = false;
 			
-			Vector3 vFirePos = tFirePos.transform.position; 
-			Rigidbody rBallInstance = (Rigidbody)Instantiate(rBallOriginal, vFirePos, Quaternion.identity);
+			Rigidbody rBallInstance = (Rigidbody)Instantiate(rBallOriginal, tFirePos.transform.position, Quaternion.identity);
 			Rigidbody rBallExplosionInstance = (Rigidbody)Instantiate(rBallExplosionOriginal, new Vector3(0, 0, 0), Quaternion.identity);
 		
 			rBallExplosionInstance.collider.isTrigger = true;
