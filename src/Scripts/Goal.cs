@@ -92,7 +92,7 @@ public class Goal : MonoBehaviour{
 		if(bGoalReached && bAnimUpdate)
 		{
 				PlungerPress();
-				fGoalTime = Mathf.Round((Time.timeSinceLevelLoad) * 100f) / 100f;
+				fGoalTime = Mathf.Round(Time.timeSinceLevelLoad * 100f) / 100f;
 		}
 	}
 	
