@@ -1,5 +1,5 @@
-// The host's scenes: what each scene index holds, built in code the way Unity would load it
-// (GAME.md's scene table). The stand-in engine calls Build for each Application.LoadLevel.
+// The host's scenes: what each scene index holds, built in code the way Unity would load it.
+// The stand-in engine calls Build for each Application.LoadLevel.
 using System.Reflection;
 using UnityEngine;
 

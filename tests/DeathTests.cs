@@ -1,4 +1,4 @@
-// Checkpoints, death and respawn, the enemies and the switch door (jobs 12-13), typed through the
+// Checkpoints, death and respawn, the enemies and the switch door, typed through the
 // host on the example's level scene (example/Level.cs: the floor's top at y 20, the checkpoint at
 // x -66, the pit at -88..-70 under Jack's bridge of blocks at -88..-76, Jack asleep at -90, the
 // switch door at -104..-102, Charles between the door and his block at -140, the Foreman at -150).

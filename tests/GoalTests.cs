@@ -1,4 +1,4 @@
-// The end of a level (jobs 14-17): the goal and what it records, the pause menu, the bonus level
+// The end of a level: the goal and what it records, the pause menu, the bonus level
 // and the achievement popups, typed through the host on the example's level scene (example/Level.cs:
 // the floor's top at y 20, Chip from x 0, the goal's plunger at x 45; in the bonus the death block at
 // x 44..46 and the rows of blocks at x -36..-12, y 29..38).

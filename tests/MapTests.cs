@@ -1,6 +1,6 @@
-// Scene 1, the level-select map (jobs 5 and 6), and the archived mode panel scripts with ChipMenu
-// (job 20). Until the main menu (12) is built, the map is reached as its Play does: the boot scene,
-// one frame, then scene 1 (Boot and Enter below).
+// Scene 1, the level-select map and its mode panel, and the archived mode panel scripts with
+// ChipMenu. The map is reached as the main menu's Play reaches it: the boot scene, one frame, then
+// scene 1 (Boot and Enter below).
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -251,7 +251,7 @@ public class MapTests
 		Assert.Equal(3, GameManager.iMode);
 	}
 
-	// job 20: no scene holds these; just their objects, around a LevelSelect that stays as set
+	// no scene holds these; just their objects, around a LevelSelect that stays as set
 	[Fact]
 	public void ArchivedModePanelAndChipMenuDoWhatTheySay()
 	{

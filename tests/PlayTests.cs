@@ -1,4 +1,4 @@
-// Playing a level (jobs 7-11): the start signs and HUD, Chip, his balls, the blocks and the coins,
+// Playing a level: the start signs and HUD, Chip, his balls, the blocks and the coins,
 // typed through the host on the example's level scene (example/Level.cs: the floor's top at y 20,
 // Chip from x 0, the ledge at x -12..-4, coins and pickups to the right, blocks to the left).
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Sound, music and analytics (job 18), then the scenery and cameras of a level (job 19), played
+// Sound, music and analytics, then the scenery and cameras of a level, played
 // through the host on the example's scenes (example/Level.cs: the floor's top at y 20, Chip from
 // x 0, the pit at x -76..-70 with its wire, the platform at -86..-80, the wet cement at -168..-164),
 // then the rules they rest on.
@@ -17,7 +17,7 @@ public class SceneryTests
 	const string LOADGAME = "external _gaq.push(['_trackEvent','LoadGame','new game','started','v0.1'])";
 	const string DEATH = "external _gaq.push(['_trackEvent','Deaths','fell into pit','v0.1'])";
 
-	// job 18: boot, menu, map, a level to its goal and back to the map, all typed
+	// boot, menu, map, a level to its goal and back to the map, all typed
 	[Fact]
 	public void MusicFollowsThePlayerFromTheMenuThroughALevelAndBackToTheMap()
 	{
@@ -49,7 +49,7 @@ public class SceneryTests
 		Assert.InRange(Sounds.asLevelSelectMusic.volume, 0.39f, 0.4f);
 	}
 
-	// job 18: the options' flags mute the music and the sounds, Jack's and Charles' own included
+	// the options' flags mute the music and the sounds, Jack's and Charles' own included
 	[Fact]
 	public void OptionsMusicAndSoundOffMuteTheMenusAndTheGame()
 	{
@@ -72,7 +72,7 @@ public class SceneryTests
 		Assert.True(Play.Find("CharlesMain.CharlesWallHit").audio.mute);
 	}
 
-	// job 18: levels 4-6 play world 2's music; a death stops it and is counted, the respawn plays it again
+	// levels 4-6 play world 2's music; a death stops it and is counted, the respawn plays it again
 	[Fact]
 	public void WorldTwoMusicStopsOnADeathThatIsCountedAndPlaysAgainAfterTheRespawn()
 	{
@@ -118,7 +118,7 @@ public class SceneryTests
 		Assert.Equal(new[] { "external _gaq.push(['_trackEvent','Deaths','Chip\\'s \\\\fall\\\\\\n',''])", "external _gaq.push(['_trackEvent','a','b'])" }, Engine.Log);
 	}
 
-	// job 19: the camera, the scenery and the cameras that ride on it
+	// the camera, the scenery and the cameras that ride on it
 	[Fact]
 	public void TheCameraFollowsChipAndTheSceneryMovesAsItsScriptsSay()
 	{

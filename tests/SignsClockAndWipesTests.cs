@@ -1,9 +1,10 @@
-// The four classes the first commit lacked (StartLevelSigns, ModeBox, TransitionWipe,
-// ExplosionWipe) and GameManager's medal and best-time rules, on just the objects they need.
+// A level's start signs and clock (StartLevelSigns, ModeBox), the wipes between scenes
+// (TransitionWipe, ExplosionWipe) and GameManager's medal and best-time rules, on just the objects
+// they need.
 using UnityEngine;
 using Xunit;
 
-public class NewClassesTests
+public class SignsClockAndWipesTests
 {
 	// the boot managers and a level manager that stays as set (its Start does not run)
 	static LevelManager Level(int iLevelIndex)
